@@ -1,0 +1,8 @@
+namespace MyCatVsZombies
+{
+    public enum eeCMControl
+    {
+        otherCat,
+        player
+    }
+}

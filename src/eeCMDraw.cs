@@ -1,0 +1,12 @@
+namespace MyCatVsZombies
+{
+    public enum eeCMDraw
+    {
+        border,
+        back,
+        label,
+        borderName,
+        borderNameBack,
+        AContinue
+    }
+}

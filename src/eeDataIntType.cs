@@ -1,0 +1,8 @@
+namespace MyCatVsZombies
+{
+    public enum eeDataIntType
+    {
+        playerOwned,
+        shopitem
+    }
+}

@@ -1,0 +1,11 @@
+namespace MyCatVsZombies
+{
+    public enum eeDrawByGameStatesInputTex
+    {
+        A,
+        B,
+        X,
+        Y,
+        LT
+    }
+}

@@ -1,0 +1,19 @@
+namespace MyCatVsZombies
+{
+    /// <summary>
+    /// Same order as eeGuns, so values match gun IDs.
+    /// </summary>
+    public enum eeGunsZ
+    {
+        CompactPistol,  
+        SpecOpsPistol,  
+        MacDaddy,       
+        SuperMag,       
+        BlackMamba,     
+        Shotgun,        
+        CombatShotgun,  
+        HuntingRifle,   
+        AssaultRifle,   
+        FlameThrower    
+    }
+}

@@ -1,0 +1,9 @@
+namespace MyCatVsZombies
+{
+    public enum eeMenusInvMain
+    {
+        Inventory,
+        Perks,
+        Map
+    }
+}

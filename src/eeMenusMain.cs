@@ -1,0 +1,11 @@
+namespace MyCatVsZombies
+{
+    public enum eeMenusMain
+    {
+        NewGame,
+        Continue,
+        HowtoPlay,
+        Credits,
+        Exit
+    }
+}

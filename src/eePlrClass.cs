@@ -1,0 +1,9 @@
+namespace MyCatVsZombies
+{
+    public enum eePlrClass
+    {
+        Soldier,
+        Engineer,
+        Survivor
+    }
+}

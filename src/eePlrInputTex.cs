@@ -1,0 +1,11 @@
+namespace MyCatVsZombies
+{
+    public enum eePlrInputTex
+    {
+        A,
+        B,
+        X,
+        Y,
+        LT
+    }
+}

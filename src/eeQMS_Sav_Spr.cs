@@ -1,0 +1,10 @@
+namespace MyCatVsZombies
+{
+    public enum eeQMS_Sav_Spr
+    {
+        NotAccepted,
+        Accepted,
+        TalkedToSprinkles,
+        Completed
+    }
+}

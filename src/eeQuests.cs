@@ -1,0 +1,11 @@
+namespace MyCatVsZombies
+{
+    public enum eeQuests
+    {
+        SavingSprinkles,
+        AMessage,
+        ZombieHunter,
+        HuntforNezratu,
+        JourneyToWiskertown
+    }
+}

@@ -1,0 +1,8 @@
+namespace MyCatVsZombies
+{
+    public enum eeShopMenu
+    {
+        Buy,
+        Sell
+    }
+}
