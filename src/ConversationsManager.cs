@@ -43,7 +43,7 @@ namespace MyCatVsZombies
         {
             // Dialogue only reacts while the game is actually being played, so menus and pauses
             // keep the conversation frozen.
-            if (GameManager.currentGameState == GameManagerStates.gameState.playingGame)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 // A hostile cat is no longer talked to. Turning a cat hostile elsewhere in this
                 // method also parks its pageIndex at 100, outside every branch below.
@@ -130,15 +130,15 @@ namespace MyCatVsZombies
 
                         // Clover's dialogue. Page 0 is the first meeting and page 9 is a repeat
                         // visit after she was declined. Both open the same two-option choice.
-                        if (ocm.catYouTalkTo == OtherCatAIData.cat_Clover)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Clover)
                         {
                             // On page 0 or 9, A switches from reading to picking: response 1
                             // (shown index 0) leads to page 1, and response 2 (shown index 1)
                             // leads to page 2.
-                            if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 0 && ConManStatic.currentControl == ConManStatic.control_Narrative ||
-                                iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 9 && ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 0 && ConManStatic.currentControl == (int)eeCMControl.otherCat ||
+                                iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 9 && ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                ConManStatic.currentControl = ConManStatic.control_Response;
+                                ConManStatic.currentControl = (int)eeCMControl.player;
                                 ConManStatic.numResp = 2;
                                 ConManStatic.responses[0] = 1;
                                 ConManStatic.responses[1] = 2;
@@ -147,18 +147,18 @@ namespace MyCatVsZombies
                             }
                             // Page 1 jumps straight to page 3. Page 3 is where the next reply is
                             // offered.
-                            if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 1 &&
-                        ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 1 &&
+                        ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex = 3;
+                                ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex = 3;
                                 iM.APressed = false;
                             }
                             // Page 4 moves to page 5. The press is cleared, so the page 5 check
                             // below waits for the next press instead of firing now.
-                            if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 4 &&
-                       ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 4 &&
+                       ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex = 5;
+                                ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex = 5;
                                 iM.APressed = false;
                             }
                             // Accepting Clover's quest. It hands the player one catNip, sets
@@ -166,25 +166,25 @@ namespace MyCatVsZombies
                             // box. Sprinkles is moved to page 1 so her next talk starts the
                             // delivery branch. Clover's page is set to 7 so that talking to her
                             // again just shows a closing line.
-                            if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 5 &&
-                  ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 5 &&
+                  ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex = 7;
+                                ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex = 7;
                                 questManager.aQuestIsActive = true;
-                                questManager.activeQuestLocation = ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].location;
+                                questManager.activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].location;
                                 QuestManagerStatic.questStateMain = 1;
-                                ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                 ocm.talkingToCatNow = false;
                                 ConManStatic.drawNow = false;
-                                itemManager.PlayerGotItem(GearData.catNip, 1);
+                                itemManager.PlayerGotItem((int)eeItemType.CatNip, 1);
                                 iM.APressed = false;
-                                ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex = 1;
+                                ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex = 1;
                             }
                             // Page 3 offers the single reply 3. Picking it leads to page 4.
-                            if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 3 &&
-                ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 3 &&
+                ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                ConManStatic.currentControl = ConManStatic.control_Response;
+                                ConManStatic.currentControl = (int)eeCMControl.player;
                                 ConManStatic.numResp = 1;
                                 ConManStatic.responses[0] = 3;
                                 currentResponse = 0;
@@ -192,10 +192,10 @@ namespace MyCatVsZombies
                             }
                             // Pages 7 and 8 are end lines. A press only closes the box, so
                             // reopening shows the same line again.
-                            if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 7 &&
-                    ConManStatic.currentControl == ConManStatic.control_Narrative || iM.APressed &&
-                    ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 8 &&
-                    ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 7 &&
+                    ConManStatic.currentControl == (int)eeCMControl.otherCat || iM.APressed &&
+                    ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 8 &&
+                    ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
                                 ocm.talkingToCatNow = false;
                                 ConManStatic.drawNow = false;
@@ -205,31 +205,31 @@ namespace MyCatVsZombies
                             // Confirms the highlighted reply. Control goes back to narrative
                             // first, and each page then chooses the next page from
                             // currentResponse.
-                            if (iM.APressed && ConManStatic.currentControl == ConManStatic.control_Response)
+                            if (iM.APressed && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
-                                ConManStatic.currentControl = ConManStatic.control_Narrative;
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 0 ||
-                ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 9)
+                                ConManStatic.currentControl = (int)eeCMControl.otherCat;
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 0 ||
+                ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 9)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex = 1;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex = 1;
                                     }
                                     if (currentResponse == 1)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex = 2;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex = 2;
                                     }
                                 }
 
                                 // This check runs after the page 0/9 branch. Those can only set
                                 // pageIndex to 1 or 2, never 3, so one press cannot run both
                                 // branches.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 3)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 3)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex = 4;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex = 4;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                                 iM.APressed = false;
@@ -237,26 +237,26 @@ namespace MyCatVsZombies
                             #endregion
                             // Declining Clover closes the box and sets page 9. Talking to her
                             // again reopens the same choice.
-                            if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex == 2 &&
-                    ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex == 2 &&
+                    ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
                                 ocm.talkingToCatNow = false;
                                 ConManStatic.drawNow = false;
                                 iM.APressed = false;
-                                ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex = 9;
+                                ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex = 9;
                             }
                         }
                         // Sprinkles' dialogue. The delivery branch only runs while questStateMain
                         // is 1 and the player still holds at least one catNip.
-                        if (ocm.catYouTalkTo == OtherCatAIData.cat_Sprinkles)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Sprinkles)
                         {
 
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
                                 // Before the quest starts, or with no catNip in hand, she only
                                 // shows her current line, and A closes the box.
                                 if (QuestManagerStatic.questStateMain == 0 ||
-                                    itemManager.playerOwned[GearData.catNip].quantity <= 0)
+                                    itemManager.playerOwned[(int)eeItemType.CatNip].quantity <= 0)
                                 {
                                     if (iM.APressed)
                                     {
@@ -266,31 +266,31 @@ namespace MyCatVsZombies
                                     }
                                 }
                                 if (QuestManagerStatic.questStateMain == 1 &&
-                                    itemManager.playerOwned[GearData.catNip].quantity > 0)
+                                    itemManager.playerOwned[(int)eeItemType.CatNip].quantity > 0)
                                 {
                                     // Pages 0 and 1 both offer reply 6, and page 2 offers reply 7.
                                     // Only the reply handlers for pages 1 and 2 below move the
                                     // page on.
-                                    if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 0)
+                                    if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 0)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 6;
                                         currentResponse = 0;
                                         iM.APressed = false;
                                     }
-                                    if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 1)
+                                    if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 1)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 6;
                                         currentResponse = 0;
                                         iM.APressed = false;
 
                                     }
-                                    if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 2)
+                                    if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 2)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 7;
                                         currentResponse = 0;
@@ -300,32 +300,32 @@ namespace MyCatVsZombies
                                     #region Handle Response Confirm
                                     // Page 3 moves to page 5 and also sets Clover to page 8. Page
                                     // 8 is Clover's closing line after the delivery.
-                                    if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 3)
+                                    if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 3)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex = 5;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex = 8;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex = 5;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex = 8;
                                         iM.APressed = false;
                                     }
                                     // The press was cleared at page 3, so 3 to 5 and 5 to 6 each
                                     // need their own press.
-                                    if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 5)
+                                    if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 5)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex = 6;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex = 6;
                                         iM.APressed = false;
                                     }
                                     // Handing over the catNip. It adds 1500 money, removes the
                                     // item through PlayerGaveItem, sets questStateMain to 2 and
                                     // points the marker at Buster.
-                                    if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 6)
+                                    if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 6)
                                     {
                                         ocm.talkingToCatNow = false;
                                         ConManStatic.drawNow = false;
                                         ItemManagerStatic.playerMoney += 1500;
-                                        itemManager.PlayerGaveItem(GearData.catNip, player);
+                                        itemManager.PlayerGaveItem((int)eeItemType.CatNip, player);
                                         questManager.aQuestIsActive = true;
-                                        questManager.activeQuestLocation = ocm.otherCatsArray[OtherCatAIData.cat_Buster].location;
+                                        questManager.activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Buster].location;
                                         QuestManagerStatic.questStateMain = 2;
                                         iM.APressed = false;
                                     }
@@ -333,7 +333,7 @@ namespace MyCatVsZombies
                                 }
                                 // After the quest state has left 1, page 6 stays as her resting
                                 // line, and A only closes the box.
-                                if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 6 &&
+                                if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 6 &&
                 QuestManagerStatic.questStateMain != 1)
                                 {
                                     ocm.talkingToCatNow = false;
@@ -346,40 +346,40 @@ namespace MyCatVsZombies
                             #region Handle Responses
                             // Reply handlers for Sprinkles. Picking reply 0 on page 1 goes to page
                             // 2, and on page 2 goes to page 3.
-                            if (ConManStatic.currentControl == ConManStatic.control_Response &&
-       iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 1)
+                            if (ConManStatic.currentControl == (int)eeCMControl.player &&
+       iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 1)
                             {
                                 if (currentResponse == 0)
                                 {
-                                    ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex = 2;
-                                    ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex = 2;
+                                    ConManStatic.currentControl = (int)eeCMControl.otherCat;
 
                                 }
                             }
-                            if (ConManStatic.currentControl == ConManStatic.control_Response &&
-                   iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex == 2)
+                            if (ConManStatic.currentControl == (int)eeCMControl.player &&
+                   iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex == 2)
                             {
                                 if (currentResponse == 0)
                                 {
-                                    ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex = 3;
-                                    ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex = 3;
+                                    ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                 }
                             }
                             #endregion
                         }
                         // Emo is a straight run of con_Emo lines with no replies. Each press moves
                         // forward one page.
-                        if (ocm.catYouTalkTo == OtherCatAIData.cat_Emo)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Emo)
                         {
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Emo].pageIndex < ConManStatic.con_Emo.Length)
+                                if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Emo].pageIndex < ConManStatic.con_Emo.Length)
                                 {
-                                    ocm.otherCatsArray[OtherCatAIData.cat_Emo].pageIndex++;
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Emo].pageIndex++;
                                     // The money is paid on the press that reaches page Length - 2.
                                     // With 6 lines, that is the press from page 3 to 4. It is
                                     // never paid again, because later visits start at Length - 1.
-                                    if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Emo].pageIndex == ConManStatic.con_Emo.Length - 2)
+                                    if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Emo].pageIndex == ConManStatic.con_Emo.Length - 2)
                                     {
                                         ItemManagerStatic.playerMoney += 2000;
                                     }
@@ -388,20 +388,20 @@ namespace MyCatVsZombies
                                 // A later visit shows the last line, and one press takes it to
                                 // Length and closes the box again. The draw code therefore never
                                 // indexes con_Emo at Length.
-                                if (iM.APressed && ocm.otherCatsArray[OtherCatAIData.cat_Emo].pageIndex == ConManStatic.con_Emo.Length)
+                                if (iM.APressed && ocm.otherCatsArray[(int)eeOtherCatNames.Emo].pageIndex == ConManStatic.con_Emo.Length)
                                 {
                                     iM.APressed = false;
                                     ConManStatic.drawNow = false;
                                     ocm.talkingToCatNow = false;
-                                    ocm.otherCatsArray[OtherCatAIData.cat_Emo].pageIndex = ConManStatic.con_Emo.Length - 1;
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Emo].pageIndex = ConManStatic.con_Emo.Length - 1;
                                 }
                             }
                         }
                         // Buster's dialogue. He only takes part while questStateMain is 2, 7 or 9.
                         // In any other state, A just closes the box on his current line.
-                        if (ocm.catYouTalkTo == OtherCatAIData.cat_Buster)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Buster)
                         {
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
                                 if (QuestManagerStatic.questStateMain != 2 &&
                                     QuestManagerStatic.questStateMain != 7 &&
@@ -416,11 +416,11 @@ namespace MyCatVsZombies
                                 }
                                 // First meeting in quest state 2: reply 10 leads to page 1.
                                 if (QuestManagerStatic.questStateMain == 2 &&
-                                    ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 0)
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 0)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 10;
                                         currentResponse = 0;
@@ -430,15 +430,15 @@ namespace MyCatVsZombies
                             }
                             // This is a second narrative check, so the page-driven steps below run
                             // whatever the quest state is, once Buster has a page past 0.
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
                                 // Page 1 offers two replies. Reply 14 continues to page 2, and
                                 // reply 15 ends the talk without changing the page.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 1)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 1)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 2;
                                         ConManStatic.responses[0] = 14;
                                         ConManStatic.responses[1] = 15;
@@ -449,19 +449,19 @@ namespace MyCatVsZombies
                                 // Pages 2 to 6 step forward one page per press. The press is not
                                 // cleared here, so the step from 6 to 7 also reaches the page 7
                                 // check below in the same frame and opens its reply at once.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex >= 2 &&
-                                    ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex <= 6)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex >= 2 &&
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex <= 6)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex++;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex++;
                                     }
                                 }
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 7)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 7)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 11;
                                         currentResponse = 0;
@@ -472,12 +472,12 @@ namespace MyCatVsZombies
                                 // Pages 8 and 11 offer the same pair of replies, in the order 13
                                 // then 12. Shown index 0 leads to page 9, and index 1 leads to
                                 // page 10.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 8 ||
-                                    ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 11)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 8 ||
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 11)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 2;
                                         ConManStatic.responses[0] = 13;
                                         ConManStatic.responses[1] = 12;
@@ -487,26 +487,26 @@ namespace MyCatVsZombies
                                 }
                                 // Page 10 closes the box and sets page 11, so the next visit goes
                                 // straight back to the same choice.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 10)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 10)
                                 {
                                     if (iM.APressed)
                                     {
                                         ocm.talkingToCatNow = false;
                                         ConManStatic.drawNow = false;
                                         iM.APressed = false;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 11;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 11;
                                     }
                                 }
                                 // Accepting Buster's deal. It sets page 13, adds 5000 money, sets
                                 // questStateMain to 3 and points the marker at Leo (slot 5).
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 9)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 9)
                                 {
                                    if (iM.APressed)
                                     {
                                         ocm.talkingToCatNow = false;
                                         ConManStatic.drawNow = false;
                                         iM.APressed = false;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 13;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 13;
                                         questManager.aQuestIsActive = true;
                                         questManager.activeQuestLocation = ocm.otherCatsArray[5].location;
                                         QuestManagerStatic.questStateMain = 3;
@@ -516,7 +516,7 @@ namespace MyCatVsZombies
                                 }
                                 // Page 13 is his resting line after the deal, and A only closes
                                 // the box.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 13)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 13)
                                 {
                                     if (iM.APressed)
                                     {
@@ -528,11 +528,11 @@ namespace MyCatVsZombies
                                 }
                                 // Page 14 is set by Leo's branch when the player sides against
                                 // Buster. It offers reply 25, which leads to page 15.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 14)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 14)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 25;
                                         currentResponse = 0;
@@ -541,27 +541,27 @@ namespace MyCatVsZombies
                                 }
                                 // After the page 15 line, Buster turns hostile. His page is parked
                                 // at 100, and ocm.hostleCatID records him as the current enemy.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 15)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 15)
                                 {
                                     if (iM.APressed)
                                     {
                                         ocm.talkingToCatNow = false;
                                         ConManStatic.drawNow = false;
                                         iM.APressed = false;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].isHostle = true;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 100;
-                                        ocm.hostleCatID = OtherCatAIData.cat_Buster;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].isHostle = true;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 100;
+                                        ocm.hostleCatID = (int)eeOtherCatNames.Buster;
 
                                     }
 
                                 }
                                 // Page 16 offers reply 27, which leads to page 17. Page 17 ends
                                 // the game through GameManager.showClosing.
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 16)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 16)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 27;
                                         currentResponse = 0;
@@ -569,7 +569,7 @@ namespace MyCatVsZombies
                                     }
 
                                 }
-                                if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 17)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 17)
                                 {
                                     if (iM.APressed)
                                     {
@@ -587,28 +587,28 @@ namespace MyCatVsZombies
                             // Reply handlers for Buster. Each one puts control back to narrative
                             // only when it moves the page. Only the "leave" reply on page 1 closes
                             // the box.
-                            if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 0
-                            && ConManStatic.currentControl == ConManStatic.control_Response)
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 0
+                            && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 1;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 1;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
 
                                 }
                             }
-                            if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 1
-                            && ConManStatic.currentControl == ConManStatic.control_Response)
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 1
+                            && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 2;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 2;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                     if (currentResponse == 1)
                                     {
@@ -619,63 +619,63 @@ namespace MyCatVsZombies
 
                                 }
                             }
-                            if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 7
-                            && ConManStatic.currentControl == ConManStatic.control_Response)
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 7
+                            && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 8;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 8;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
 
                                 }
                             }
                             // Choosing reply 25 also switches the music to song 3 as the fight
                             // begins. It is the same song Leo's hostile path uses.
-                            if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 14
-                            && ConManStatic.currentControl == ConManStatic.control_Response)
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 14
+                            && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 15;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 15;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                         SoundManager.playSongNow = true;
                                         SoundManager.song2Play = 3;
                                     }
 
                                 }
                             }
-                            if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 16
-                            && ConManStatic.currentControl == ConManStatic.control_Response)
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 16
+                            && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 17;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 17;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
 
                                 }
                             }
-                            if (ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 8 && ConManStatic.currentControl == ConManStatic.control_Response
-                            || ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex == 11 && ConManStatic.currentControl == ConManStatic.control_Response)
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 8 && ConManStatic.currentControl == (int)eeCMControl.player
+                            || ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 11 && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 9;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 9;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                     if (currentResponse == 1)
                                     {
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 10;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 10;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
 
                                 }
@@ -686,7 +686,7 @@ namespace MyCatVsZombies
                         // code, not by a named constant.
                         if (ocm.catYouTalkTo == 5)
                         {
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
                                 // His branch only starts in quest state 3 from page 0. Pages 1 to
                                 // 2 then each offer one reply that moves to the next page.
@@ -695,7 +695,7 @@ namespace MyCatVsZombies
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 16;
                                         currentResponse = 0;
@@ -707,7 +707,7 @@ namespace MyCatVsZombies
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 17;
                                         currentResponse = 0;
@@ -719,7 +719,7 @@ namespace MyCatVsZombies
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 18;
                                         currentResponse = 0;
@@ -742,7 +742,7 @@ namespace MyCatVsZombies
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 19;
                                         currentResponse = 0;
@@ -799,7 +799,7 @@ namespace MyCatVsZombies
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 20;
                                         currentResponse = 0;
@@ -813,7 +813,7 @@ namespace MyCatVsZombies
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 2;
                                         ConManStatic.responses[0] = 21;
                                         ConManStatic.responses[1] = 22;
@@ -826,7 +826,7 @@ namespace MyCatVsZombies
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 2;
                                         ConManStatic.responses[0] = 23;
                                         ConManStatic.responses[1] = 24;
@@ -865,7 +865,7 @@ namespace MyCatVsZombies
                                 {
                                     if (iM.APressed)
                                     {
-                                        ConManStatic.currentControl = ConManStatic.control_Response;
+                                        ConManStatic.currentControl = (int)eeCMControl.player;
                                         ConManStatic.numResp = 1;
                                         ConManStatic.responses[0] = 26;
                                         currentResponse = 0;
@@ -888,95 +888,95 @@ namespace MyCatVsZombies
                             // Reply handlers for Leo. Picking reply 0 moves one page on from pages
                             // 0, 1, 2, 4, 9 and 14. Pages 10 and 11 branch.
                             if (ocm.otherCatsArray[5].pageIndex == 0
-                             && ConManStatic.currentControl == ConManStatic.control_Response)
+                             && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 1;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
                             if (ocm.otherCatsArray[5].pageIndex == 1
-                             && ConManStatic.currentControl == ConManStatic.control_Response)
+                             && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 2;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
                             if (ocm.otherCatsArray[5].pageIndex == 2
-                             && ConManStatic.currentControl == ConManStatic.control_Response)
+                             && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 3;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
                             if (ocm.otherCatsArray[5].pageIndex == 4
-                             && ConManStatic.currentControl == ConManStatic.control_Response)
+                             && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 5;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
                             if (ocm.otherCatsArray[5].pageIndex == 9
-                             && ConManStatic.currentControl == ConManStatic.control_Response)
+                             && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 10;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
                             if (ocm.otherCatsArray[5].pageIndex == 14
-                             && ConManStatic.currentControl == ConManStatic.control_Response)
+                             && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 15;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
                             // On page 10, reply 0 goes to page 12 and also moves Buster to page
                             // 14, his confrontation lines. Reply 1 asks for more, on page 11.
                             if (ocm.otherCatsArray[5].pageIndex == 10
-                             && ConManStatic.currentControl == ConManStatic.control_Response)
+                             && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 12;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 14;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 14;
                                         questManager.activeQuestLocation = QuestManagerStatic.baneNextLoc;
                                     }
                                     if (currentResponse == 1)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 11;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
@@ -984,15 +984,15 @@ namespace MyCatVsZombies
                             // hostile: his page is parked at 100, he becomes hostleCatID,
                             // questStateMain is set to 6, and the music switches to song 3.
                             if (ocm.otherCatsArray[5].pageIndex == 11
-                             && ConManStatic.currentControl == ConManStatic.control_Response)
+                             && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
                                         ocm.otherCatsArray[5].pageIndex = 12;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
-                                        ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex = 14;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 14;
                                         questManager.activeQuestLocation = QuestManagerStatic.baneNextLoc;
                                     }
                                     if (currentResponse == 1)
@@ -1000,7 +1000,7 @@ namespace MyCatVsZombies
                                         ocm.talkingToCatNow = false;
                                         ConManStatic.drawNow = false;
                                         iM.APressed = false;
-                                        ConManStatic.currentControl = ConManStatic.control_Narrative;
+                                        ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                         ocm.otherCatsArray[5].isHostle = true;
                                         ocm.otherCatsArray[5].pageIndex = 100;
                                         ocm.hostleCatID = 5;
@@ -1027,7 +1027,7 @@ namespace MyCatVsZombies
         /// </summary>
         private void PlayerResponseLimitor(InputManager iM)
         {
-            if (ConManStatic.currentControl == ConManStatic.control_Response)
+            if (ConManStatic.currentControl == (int)eeCMControl.player)
             {
                 if (iM.upPressed)
                 {
@@ -1067,7 +1067,7 @@ namespace MyCatVsZombies
             // Lifts the text box layers 45 pixels above drawBase. With drawBase.Y at 445, the box
             // starts at y 400.
             Vector2 off = Vector2.UnitY * -45;
-            if (GameManager.currentGameState == GameManagerStates.gameState.playingGame)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 if (ConManStatic.drawNow)
                 {
@@ -1075,7 +1075,7 @@ namespace MyCatVsZombies
                     {
                         // The portrait is 200 pixels tall and starts at y 242, so it ends at y
                         // 442, just above drawBase.
-                        sb.Draw(GameManager.catPortraits[GameManager.PlayerCatHead], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
+                        sb.Draw(GameManager.catPortraits[(int)eeCatPortraits.Rascal], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                         sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                         sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                         DrawHelpers.DrawLevelTile(sb, textures[1], drawBase, Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
@@ -1092,7 +1092,7 @@ namespace MyCatVsZombies
                     }
                     if (ConManStatic.drawJustkilledLeo)
                     {
-                        sb.Draw(GameManager.catPortraits[GameManager.PlayerCatHead], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
+                        sb.Draw(GameManager.catPortraits[(int)eeCatPortraits.Rascal], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                         sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                         sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                         DrawHelpers.DrawLevelTile(sb, textures[1], drawBase, Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
@@ -1106,7 +1106,7 @@ namespace MyCatVsZombies
 
                     if (ConManStatic.drawJustkilledBuster)
                     {
-                        sb.Draw(GameManager.catPortraits[GameManager.PlayerCatHead], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
+                        sb.Draw(GameManager.catPortraits[(int)eeCatPortraits.Rascal], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                         sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                         sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                         DrawHelpers.DrawLevelTile(sb, textures[1], drawBase, Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
@@ -1125,55 +1125,55 @@ namespace MyCatVsZombies
                         // While a reply list is open, the speaking cat's portrait and line are
                         // skipped, and the player's portrait and replies are drawn instead further
                         // down.
-                        if (ocm.catYouTalkTo == OtherCatAIData.cat_Clover)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Clover)
                         {
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                sb.Draw(GameManager.catPortraits[GameManager.CloverID], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
+                                sb.Draw(GameManager.catPortraits[(int)eeCatPortraits.Clover], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                                 sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                                 sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
-                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Clover[ocm.otherCatsArray[OtherCatAIData.cat_Clover].pageIndex], Color.White, drawBase + txtOff);
+                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Clover[ocm.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex], Color.White, drawBase + txtOff);
                                 DrawHelpers.DrawTxtSingle(sb, sf, null, "Clover", Color.Red, drawBase + Vector2.UnitY * -45 + Vector2.UnitX * 10);
                             }
                         }
-                        if (ocm.catYouTalkTo == OtherCatAIData.cat_Sprinkles)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Sprinkles)
                         {
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                sb.Draw(GameManager.catPortraits[GameManager.SprinklesID], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
+                                sb.Draw(GameManager.catPortraits[(int)eeCatPortraits.Sprinkles], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                                 // The box width differs per speaker: 950 for Sprinkles, 425 for
                                 // Emo, 400 for Leo, and 690 for the rest.
                                 sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 950, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                                 sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 950, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
-                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Sprinkles[ocm.otherCatsArray[OtherCatAIData.cat_Sprinkles].pageIndex], Color.White, drawBase + txtOff);
+                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Sprinkles[ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex], Color.White, drawBase + txtOff);
                                 DrawHelpers.DrawTxtSingle(sb, sf, null, "Sprinkles", Color.Red, drawBase + Vector2.UnitY * -45 + Vector2.UnitX * 10);
                             }
                         }
-                        if (ocm.catYouTalkTo == OtherCatAIData.cat_Emo)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Emo)
                         {
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                sb.Draw(GameManager.catPortraits[GameManager.EmoID], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
+                                sb.Draw(GameManager.catPortraits[(int)eeCatPortraits.Emo], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                                 sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 425, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                                 sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 425, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
-                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Emo[ocm.otherCatsArray[OtherCatAIData.cat_Emo].pageIndex], Color.White, drawBase + txtOff);
+                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Emo[ocm.otherCatsArray[(int)eeOtherCatNames.Emo].pageIndex], Color.White, drawBase + txtOff);
                                 DrawHelpers.DrawTxtSingle(sb, sf, null, "Emo", Color.Red, drawBase + Vector2.UnitY * -45 + Vector2.UnitX * 10);
                             }
                         }
-                        if (ocm.catYouTalkTo == OtherCatAIData.cat_Buster)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Buster)
                         {
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
-                                sb.Draw(GameManager.catPortraits[GameManager.BusterID], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
+                                sb.Draw(GameManager.catPortraits[(int)eeCatPortraits.Buster], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                                 sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                                 sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
-                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Buster[ocm.otherCatsArray[OtherCatAIData.cat_Buster].pageIndex], Color.White, drawBase + txtOff);
+                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Buster[ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex], Color.White, drawBase + txtOff);
                                 DrawHelpers.DrawTxtSingle(sb, sf, null, "Buster", Color.Red, drawBase + Vector2.UnitY * -45 + Vector2.UnitX * 10);
                             }
                         }
                         if (ocm.catYouTalkTo == 5)
                         {
-                            if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                            if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
                                 // Leo's portrait is taken from catPortraits slot 2 directly, not
                                 // from a named ID.
@@ -1189,15 +1189,15 @@ namespace MyCatVsZombies
                         float yOffBaneFix = -200;
                         if (ocm.catYouTalkTo == 5)
                             yOffBaneFix = -200;
-                        if (ConManStatic.currentControl == ConManStatic.control_Narrative)
+                        if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                         {
                             sb.Draw(textures[5], new Rectangle(989, 617 + (int)yOffBaneFix, 25, 25), Color.White);
                             DrawHelpers.DrawTxtSingle(sb, GameManager.spriteFontSmall, null, "Next",
                        Color.White, new Vector2(1014, 614 + yOffBaneFix));
                         }
-                        if (ConManStatic.currentControl == ConManStatic.control_Response)
+                        if (ConManStatic.currentControl == (int)eeCMControl.player)
                         {
-                            sb.Draw(GameManager.catPortraits[GameManager.PlayerCatHead], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
+                            sb.Draw(GameManager.catPortraits[(int)eeCatPortraits.Rascal], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                             sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                             sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 690, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                             int i = 0;

@@ -11,7 +11,7 @@ using Microsoft.Xna.Framework.Media;
 
 namespace MyCatVsZombies
 {
-#if WINDOWS || XBOX
+#if WINDOWS || XBOX || DESKTOPGL
     static class Program
     {
         /// <summary>

@@ -201,7 +201,7 @@ namespace MyCatVsZombies
 
             // Ageing also happens only here, so sprites neither fade nor expire while the game is
             // in any other state.
-            if (GameManager.currentGameState == GameManager.GAMESTATE.LEVELLOADED)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 int offsetInc = 0;
                 int SEinc = 0;
