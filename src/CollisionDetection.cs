@@ -208,7 +208,7 @@ namespace MyCatVsZombies
                             zombieManager.zombies[index].damageDone2Zombie = gunManager.CalcANDShowDamage(player);
                             zombieManager.zombies[index].hitPointsC -= zombieManager.zombies[index].damageDone2Zombie;
                             
-                            zombieManager.zombies[index].damageIsCrit = gunManager.isCrit[index2];
+                            zombieManager.zombies[index].damageIsCrit = gunManager.isCrit[gunManager.currentBullet];
                             zombieManager.zombies[index].damageShowC = 0;
                             gunManager.zombieThatWashit[index2] = index;
                             // Each hit uses one bulletHP and the shot dies at 0, so bulletHP is

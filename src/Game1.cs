@@ -495,6 +495,8 @@ namespace MyCatVsZombies
                 otherCatsManager.Update(player, levelGrid, spriteEffectCustomManager);
 
                 GameManager.currentGameState = 4;
+                GameManager.showLoadingScreen = true;
+                GameManager.loadScreenCurrent = 0;
 
                 menuManager.Reset();
 
@@ -503,7 +505,11 @@ namespace MyCatVsZombies
                 itemManager.SetItemsLoad();
 
                 if (GameManager.saveFromLevel)
+                {
                     perkManager.LoadPerksFromSave();
+                    perkManager.UpdateHasLearnedDisplay();
+                    perkManager.UpdateCanLearnDisplay();
+                }
 
                 questManager.SetQuestLoad(otherCatsManager);
 

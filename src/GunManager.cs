@@ -590,8 +590,8 @@ namespace MyCatVsZombies
         }
 
         /// <summary>
-        /// Writes isCrit at currentBullet, which points at the next slot to be fired, not the
-        /// bullet that hit. The random roll covers 0 to 98, so for example a rate of 22 plus a
+        /// Writes isCrit at currentBullet, where the caller reads it back for this hit. The random
+        /// roll covers 0 to 98, so for example a rate of 22 plus a
         /// boost of 5 crits on 27 of 99 rolls. Truncation happens before the crit multiply: damage
         /// 18 × 1.15 gives 20, and a crit then gives 40.
         /// </summary>

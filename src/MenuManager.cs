@@ -98,10 +98,11 @@ namespace MyCatVsZombies
                     if (currentSelection == 0)
                     {
                         // State 1 with selectPerkNow set shows the perk choice first; LearnPerk
-                        // then moves the game to state 3.
+                        // then opens the prologue, and A there moves the game to state 3.
                         GameManager.currentGameState = 1;
                         PerkManagerStatic.selectPerkNow = true;
                         GameManager.saveFromLevel = false;  //New game, dont show save menu after
+                        GameManager.currentSubState = (int)eeSubStateOpening.SelectBackground;
                         // A new game starts with 250 money and a zeroed map offset, so nothing
                         // from an earlier run carries over.
                         ItemManagerStatic.playerMoney = 250;
@@ -966,8 +967,8 @@ namespace MyCatVsZombies
                     if (GameManager.currentGameState != 4)
                     {
                         // Outside a level this is the new-game path, so learning the first perk
-                        // starts the game and resets the text scroll.
-                        GameManager.currentGameState = 3;
+                        // opens the prologue and resets the text scroll.
+                        GameManager.currentSubState = (int)eeSubStateOpening.OpeningStory;
                         GameManager.txtScroll = 0;
                     }
                     SoundManager.AddSound(25);
