@@ -1,0 +1,71 @@
+using System;
+using Microsoft.Xna.Framework;
+using MyCatVsZombies;
+
+namespace MyCatVsZombies.Tests
+{
+    /// <summary>The player's usual ways through the game, on the virtual pad.</summary>
+    public static class Flow
+    {
+        public static T Get<T>(string field) { return GameHost.Get<T>(field); }
+
+        public static T Read<T>(Func<T> f) { return GameHost.Do(g => f()); }
+
+        /// <summary>Title screen, then Start.</summary>
+        public static void MainMenu()
+        {
+            GameHost.Reset();
+            Pad.Press("start");
+        }
+
+        /// <summary>New Game, the first backstory, past the prologue: the level with the opening monologue up.</summary>
+        public static void NewGame()
+        {
+            MainMenu();
+            Pad.Press("a");
+            GameHost.Frames(16);
+            Pad.Press("a");
+            Pad.Press("a");
+            GameHost.Frames(2);
+        }
+
+        /// <summary>A new game with the opening monologue read to its end.</summary>
+        public static void InLevel()
+        {
+            NewGame();
+            while (Read(() => ConManStatic.drawOpening)) Pad.Press("a");
+            GameHost.Frames(16);
+        }
+
+        /// <summary>Puts the player at a world position (cell × 100).</summary>
+        public static void PlayerAt(float x, float y)
+        {
+            GameHost.Do(g => { LevelGridStatic.globalOffset = new Vector2(640 - x, 360 - y); });
+        }
+
+        public static Vector2 PlayerWorld()
+        {
+            return Read(() => LevelGridStatic.screenOffset - LevelGridStatic.globalOffset);
+        }
+
+        /// <summary>Puts the player beside another cat, whose location is its negated world position.</summary>
+        public static void NextToCat(int cat)
+        {
+            GameHost.Do(g =>
+            {
+                Vector2 at = Get<OtherCatsManager>("otherCatsManager").otherCatsArray[cat].location;
+                LevelGridStatic.globalOffset = at + LevelGridStatic.screenOffset + new Vector2(60, 0);
+            });
+            GameHost.Frames(2);
+        }
+
+        /// <summary>Holds a stick for n frames, then centres it.</summary>
+        public static void HoldStick(string side, float x, float y, int frames)
+        {
+            Pad.Stick(side, x, y);
+            GameHost.Frames(frames);
+            Pad.Stick(side, 0, 0);
+            GameHost.Frames(2);
+        }
+    }
+}
