@@ -48,12 +48,6 @@ namespace VirtualGamePad
             }
         }
 
-        /// <summary>Forgets the pad once MonoGame has shut SDL down; the next command attaches a new one.</summary>
-        public static void Detach()
-        {
-            lock (gate) joystick = IntPtr.Zero;
-        }
-
         static IntPtr SdlLibrary()
         {
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())

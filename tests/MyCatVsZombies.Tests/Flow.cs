@@ -59,6 +59,39 @@ namespace MyCatVsZombies.Tests
             GameHost.Frames(2);
         }
 
+        /// <summary>Wakes zombie i at a world position as a plain zombie with full health.</summary>
+        public static Zombie ZombieAt(int i, Vector2 world)
+        {
+            return Read(() =>
+            {
+                Zombie z = Get<ZombieManager>("zombieManager").zombies[i];
+                z.offset = -world;
+                z.alive = true;
+                z.isStunnedCurrent = 1000;
+                z.isNezratu = z.isSpitter = z.isRunner = false;
+                z.hitPointsC = z.hitPointsM = 125;
+                return z;
+            });
+        }
+
+        /// <summary>Walks into the bed by the start and opens its Save/Load menu.</summary>
+        public static void AtTheBed()
+        {
+            PlayerAt(17650, 73500);
+            HoldStick("left", 0, -1, 20);
+            Pad.Press("a");
+        }
+
+        /// <summary>Saves the level in a slot (0 to 2) from the bed by the start.</summary>
+        public static void SaveAtTheBed(int slot)
+        {
+            AtTheBed();
+            Pad.Press("a");
+            Pad.Press("down", slot);
+            Pad.Press("a");
+            GameHost.Frames(2);
+        }
+
         /// <summary>Holds a stick for n frames, then centres it.</summary>
         public static void HoldStick(string side, float x, float y, int frames)
         {

@@ -42,7 +42,7 @@ namespace MyCatVsZombies.Tests
         {
             if (crash != null) throw new Exception("The game stopped", crash);
             if (Running) return;
-            if (snapshot != null) Restore(true);
+            if (thread != null) throw new InvalidOperationException("The game has exited");
             Directory.CreateDirectory(DataFolder);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataFolder);
             ManualResetEventSlim started = new ManualResetEventSlim();
@@ -59,7 +59,7 @@ namespace MyCatVsZombies.Tests
                     }
                 }
                 catch (Exception e) { crash = e; }
-                finally { VirtualPad.Detach(); started.Set(); }
+                finally { started.Set(); }
             });
             thread.IsBackground = true;
             thread.Start();
@@ -82,6 +82,7 @@ namespace MyCatVsZombies.Tests
         /// <summary>Runs f on the game thread at the end of the next frame and returns its result.</summary>
         public static T Do<T>(Func<Game1, T> f)
         {
+            if (Thread.CurrentThread == thread) return f(game);
             Start();
             TaskCompletionSource<T> done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
             work.Enqueue(() =>
@@ -102,15 +103,12 @@ namespace MyCatVsZombies.Tests
         /// <summary>Lets n frames run.</summary>
         public static void Frames(int n) { for (int i = 0; i < n; i++) Do(g => { }); }
 
-        /// <summary>Waits for the game's frame loop to end by itself.</summary>
-        public static bool WaitForExit(int ms) { return thread.Join(ms); }
-
         /// <summary>Starts each test at the title screen with a centred pad and nothing pressed.</summary>
         public static void Reset()
         {
             Pad.Neutral();
             Start();
-            Do(g => Restore(false));
+            Do(g => Restore());
             Frames(2);
         }
 
@@ -141,12 +139,11 @@ namespace MyCatVsZombies.Tests
             return s;
         }
 
-        static void Restore(bool staticsOnly)
+        static void Restore()
         {
             Dictionary<object, object> seen = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             foreach (KeyValuePair<FieldInfo, object> e in snapshot)
             {
-                if (staticsOnly && !e.Key.IsStatic) continue;
                 e.Key.SetValue(e.Key.IsStatic ? null : game, Clone(e.Value, seen));
             }
         }

@@ -53,6 +53,22 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
+        public void LoadingScreen_ShowsWhileTheLevelLoadsThenClears()
+        {
+            Flow.MainMenu();
+            Pad.Press("a");
+            GameHost.Frames(16);
+            Pad.Press("a");
+            VirtualGamePad.VirtualPad.SetButton("a", true);
+            while (Flow.Read(() => GameManager.currentGameState) != 4) { }
+            VirtualGamePad.VirtualPad.SetButton("a", false);
+
+            Assert.True(GameManager.showLoadingScreen);
+            GameHost.Frames(GameManager.loadScreenLimit + 2);
+            Assert.False(GameManager.showLoadingScreen);
+        }
+
+        [Fact]
         public void J04_OpeningMonologue_APagesThroughItAndClosesIt()
         {
             Flow.NewGame();
