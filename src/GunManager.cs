@@ -591,9 +591,9 @@ namespace MyCatVsZombies
 
         /// <summary>
         /// Writes isCrit at currentBullet, where the caller reads it back for this hit. The random
-        /// roll covers 0 to 98, so for example a rate of 22 plus a
-        /// boost of 5 crits on 27 of 99 rolls. Truncation happens before the crit multiply: damage
-        /// 18 × 1.15 gives 20, and a crit then gives 40.
+        /// roll covers 0 to 98, so for example a rate of 22 plus a boost of 5 crits on 27 of 99
+        /// rolls. Truncation happens before the crit multiply: damage 18 × 1.15 gives 20, and a
+        /// crit then gives 40.
         /// </summary>
         public int CalcANDShowDamage(Player player)
         {

@@ -100,6 +100,17 @@ namespace MyCatVsZombies.Tests
 
         public static void Do(Action<Game1> f) { Do(g => { f(g); return 0; }); }
 
+        /// <summary>Runs a with the game's frame loop stopped, leaving the machine to another process.</summary>
+        public static void HoldWhile(Action a)
+        {
+            Start();
+            ManualResetEventSlim held = new ManualResetEventSlim(), go = new ManualResetEventSlim();
+            work.Enqueue(() => { held.Set(); go.Wait(); });
+            held.Wait();
+            try { a(); }
+            finally { go.Set(); }
+        }
+
         /// <summary>Lets n frames run.</summary>
         public static void Frames(int n) { for (int i = 0; i < n; i++) Do(g => { }); }
 

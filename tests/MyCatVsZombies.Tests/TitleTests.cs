@@ -85,19 +85,22 @@ namespace MyCatVsZombies.Tests
             start.Environment["DOTNET_STARTUP_HOOKS"] = Path.Combine(here, "VirtualGamePad.dll");
             start.Environment["XDG_DATA_HOME"] = GameHost.DataFolder;
             start.RedirectStandardInput = true;
-            using (Process game = Process.Start(start))
+            GameHost.HoldWhile(() =>
             {
-                // Start is held while the game loads; down stops at Exit however often it is pressed.
-                game.StandardInput.WriteLine("hold start");
-                for (int i = 0; i < 60; i++) game.StandardInput.WriteLine("press down 150\nwait 250");
-                game.StandardInput.WriteLine("press a");
-                game.StandardInput.Flush();
+                using (Process game = Process.Start(start))
+                {
+                    // Start is held while the game loads; down stops at Exit however often it is pressed.
+                    game.StandardInput.WriteLine("hold start");
+                    for (int i = 0; i < 150; i++) game.StandardInput.WriteLine("press down 150\nwait 250");
+                    game.StandardInput.WriteLine("press a");
+                    game.StandardInput.Flush();
 
-                bool exited = game.WaitForExit(120000);
-                if (!exited) game.Kill();
-                Assert.True(exited);
-                Assert.Equal(0, game.ExitCode);
-            }
+                    bool exited = game.WaitForExit(240000);
+                    if (!exited) game.Kill();
+                    Assert.True(exited);
+                    Assert.Equal(0, game.ExitCode);
+                }
+            });
         }
 
         [Fact]
