@@ -101,4 +101,15 @@ namespace MyCatVsZombies.Tests
             GameHost.Frames(2);
         }
     }
+
+    /// <summary>Game1's managers, for the tests that drive the game.</summary>
+    public abstract class GameTests
+    {
+        protected static MenuManager Menu { get { return Flow.Get<MenuManager>("menuManager"); } }
+        protected static Player Player { get { return Flow.Get<Player>("player"); } }
+        protected static ItemManager Items { get { return Flow.Get<ItemManager>("itemManager"); } }
+        protected static PerkManager Perks { get { return Flow.Get<PerkManager>("perkManager"); } }
+        protected static GunManager Guns { get { return Flow.Get<GunManager>("gunManager"); } }
+        protected static OtherCatsManager Cats { get { return Flow.Get<OtherCatsManager>("otherCatsManager"); } }
+    }
 }

@@ -4,13 +4,8 @@ using Xunit;
 
 namespace MyCatVsZombies.Tests
 {
-    public class MenuTests
+    public class MenuTests : GameTests
     {
-        static MenuManager Menu { get { return Flow.Get<MenuManager>("menuManager"); } }
-        static Player Player { get { return Flow.Get<Player>("player"); } }
-        static ItemManager Items { get { return Flow.Get<ItemManager>("itemManager"); } }
-        static PerkManager Perks { get { return Flow.Get<PerkManager>("perkManager"); } }
-
         static void OpenInventory()
         {
             Pad.Press("y");

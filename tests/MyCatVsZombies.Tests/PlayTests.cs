@@ -5,12 +5,8 @@ using Xunit;
 
 namespace MyCatVsZombies.Tests
 {
-    public class PlayTests
+    public class PlayTests : GameTests
     {
-        static Player Player { get { return Flow.Get<Player>("player"); } }
-        static GunManager Guns { get { return Flow.Get<GunManager>("gunManager"); } }
-        static ItemManager Items { get { return Flow.Get<ItemManager>("itemManager"); } }
-
         static float Distance(Zombie z) { return Flow.Read(() => Vector2.Distance(-z.offset, Flow.PlayerWorld())); }
 
         [Fact]

@@ -8,10 +8,8 @@ using Xunit;
 
 namespace MyCatVsZombies.Tests
 {
-    public class TitleTests
+    public class TitleTests : GameTests
     {
-        static MenuManager Menu { get { return Flow.Get<MenuManager>("menuManager"); } }
-
         [Fact]
         public void J02_MainMenu_DpadMovesTheSelectionAndStopsAtTheEnds()
         {

@@ -6,13 +6,8 @@ using Xunit;
 
 namespace MyCatVsZombies.Tests
 {
-    public class WorldTests
+    public class WorldTests : GameTests
     {
-        static MenuManager Menu { get { return Flow.Get<MenuManager>("menuManager"); } }
-        static Player Player { get { return Flow.Get<Player>("player"); } }
-        static ItemManager Items { get { return Flow.Get<ItemManager>("itemManager"); } }
-        static OtherCatsManager Cats { get { return Flow.Get<OtherCatsManager>("otherCatsManager"); } }
-
         /// <summary>Talks to a cat and presses A, always on the first reply, until done says so.</summary>
         static void TalkUntil(eeOtherCatNames cat, Func<bool> done)
         {
