@@ -203,7 +203,8 @@ namespace MyCatVsZombies
                         // 60 units in world space. zombieThatWashit stops a piercing shot from
                         // hitting the same zombie again on the following frames while it overlaps
                         // it.
-                        if (bulletAlive && CenterDistance.DistanceV2(zombie.offset, gunManager.bulletLoc[index2]) < 60 && index != gunManager.zombieThatWashit[index2])
+                        // A zombie killed by an earlier bullet this frame lets the rest pass on.
+                        if (bulletAlive && zombie.alive && CenterDistance.DistanceV2(zombie.offset, gunManager.bulletLoc[index2]) < 60 && index != gunManager.zombieThatWashit[index2])
                         {
                             zombieManager.zombies[index].damageDone2Zombie = gunManager.CalcANDShowDamage(player);
                             zombieManager.zombies[index].hitPointsC -= zombieManager.zombies[index].damageDone2Zombie;
@@ -281,7 +282,8 @@ namespace MyCatVsZombies
                     int bulletIndex = 0;
                     foreach (bool bulletAlive in gunManager.bulletAlive)
                     {
-                        if (bulletAlive && CenterDistance.DistanceV2(oc.location, gunManager.bulletLoc[bulletIndex]) < 50)
+                        // Once the cat dies, the rest of this frame's bullets pass on.
+                        if (bulletAlive && oc.isHostle && CenterDistance.DistanceV2(oc.location, gunManager.bulletLoc[bulletIndex]) < 50)
                         {
                             int damage = gunManager.CalcANDShowDamage(player);
                             // Damage goes to the cat at hostleCatID.
@@ -326,7 +328,7 @@ namespace MyCatVsZombies
                                 }
                             }
                             if(!(gunManager.bulletHP[bulletIndex] > 0)) gunManager.bulletAlive[bulletIndex] = false;
-                            spriteEffectCustomManager.ShotHit(DrawHelpers.ConvertToScreenPos(gunManager.bulletLoc[bulletIndex] - gunManager.bulletDirection[bulletIndex] * -10), 0);
+                            spriteEffectCustomManager.ShotHit(DrawHelpers.ConvertToScreenPos(gunManager.bulletLoc[bulletIndex] - gunManager.bulletDirection[bulletIndex] * 10), 0);
 
 
 

@@ -446,15 +446,15 @@ namespace MyCatVsZombies
                                         iM.APressed = false;
                                     }
                                 }
-                                // Pages 2 to 6 step forward one page per press. The press is not
-                                // cleared here, so the step from 6 to 7 also reaches the page 7
-                                // check below in the same frame and opens its reply at once.
+                                // Pages 2 to 6 step forward one page per press, so page 7 is
+                                // shown before its reply opens on the next press.
                                 if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex >= 2 &&
                                     ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex <= 6)
                                 {
                                     if (iM.APressed)
                                     {
                                         ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex++;
+                                        iM.APressed = false;
                                     }
                                 }
                                 if (ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 7)

@@ -7,8 +7,8 @@ namespace MyCatVsZombies
     {
         /// <summary>
         /// Zombies fill slots from 0, and SetZombieAliveANDStash appends stashes right after them.
-        /// SetStash writes stashes from slot 999 instead, so more than 999 zombies would overlap
-        /// the stashes, and slot 999 plus the stash count must stay within 1150.
+        /// SetStash and GetStash use the same stash slots, from 1000, so more than 1000 zombies
+        /// would overlap the stashes, and slot 1000 plus the stash count must stay within 1150.
         /// </summary>
         public static bool[] zombiesAliveANDStash = new bool[1150];
         public static bool[] stashLooted = new bool[100];
@@ -70,9 +70,9 @@ namespace MyCatVsZombies
             int barn = 0;
             foreach (Stash s in sM.stashes)
             {
-                // Stashes stored here from index 999 are not what GetStash reads back. GetStash
-                // reads stashLooted.
-                zombiesAliveANDStash[barn+999] = sM.stashes[barn].isLooted;
+                // Stored from index 1000, right after the 1000 zombies, where GetStash and
+                // StashManager.CheckIfLootedOnLoad read them back.
+                zombiesAliveANDStash[barn+1000] = sM.stashes[barn].isLooted;
                 barn++;
             }
         }
@@ -82,8 +82,7 @@ namespace MyCatVsZombies
             int barn = 0;
             foreach (Stash s in sM.stashes)
             {
-                // Reads stashLooted, which has 100 entries, so more than 100 stashes would throw.
-                sM.stashes[barn].isLooted = stashLooted[barn];
+                sM.stashes[barn].isLooted = zombiesAliveANDStash[barn+1000];
                 barn++;
             }
         }

@@ -1238,7 +1238,7 @@ namespace MyCatVsZombies
                 // Dispose the container because we are not using it
                 container.Dispose();
 
-                DoSaveGame(device);
+                DoSaveGameMaster(device);
 
                 GameManager.saveGameNow = false;
                 GameManager.loadGameNow = false;
@@ -1254,7 +1254,16 @@ namespace MyCatVsZombies
 
             // Slot flags and stamps are copied straight into DataStatic. The slot menu reads them
             // from there.
-            SaveGameDataMaster data = (SaveGameDataMaster)serializer.Deserialize(stream);
+            SaveGameDataMaster data;
+            try { data = (SaveGameDataMaster)serializer.Deserialize(stream); }
+            catch
+            {
+                // A corrupt or unreadable file still closes the file and the container before the
+                // error reaches Update.
+                stream.Close();
+                container.Dispose();
+                throw;
+            }
 
             DataStatic.slotUsed[0] = data.slot1Used;
             DataStatic.slotUsed[1] = data.slot2Used;
@@ -1313,7 +1322,16 @@ namespace MyCatVsZombies
             // Read the data from the file
             XmlSerializer serializer = new XmlSerializer(typeof(SaveGameData));
 
-            SaveGameData data = (SaveGameData)serializer.Deserialize(stream);
+            SaveGameData data;
+            try { data = (SaveGameData)serializer.Deserialize(stream); }
+            catch
+            {
+                // A corrupt or unreadable file still closes the file and the container before the
+                // error reaches Update.
+                stream.Close();
+                container.Dispose();
+                throw;
+            }
 
             // saveFromLevel decides, in state 3, whether stashes, perks and the level-up count are
             // restored or reset.
@@ -1423,7 +1441,7 @@ namespace MyCatVsZombies
                 // Dispose the container because we are not using it
                 container.Dispose();
 
-                DoSaveGame(device);
+                DoSaveGameZ(device);
 
                 GameManager.saveGameNow = false;
                 GameManager.loadGameNow = false;
@@ -1439,7 +1457,15 @@ namespace MyCatVsZombies
 
             bool[] zms = new bool[1100];
 
-            zms = (bool[])serializer.Deserialize(stream);
+            try { zms = (bool[])serializer.Deserialize(stream); }
+            catch
+            {
+                // A corrupt or unreadable file still closes the file and the container before the
+                // error reaches Update.
+                stream.Close();
+                container.Dispose();
+                throw;
+            }
 
             DataStatic.zombiesAliveANDStash = zms;
 

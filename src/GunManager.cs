@@ -538,9 +538,9 @@ namespace MyCatVsZombies
         {
             int laserSearch = 0;
             
-            // Walks along the laser in steps of drawIncLaser and cuts maxDrawLaser at the last
-            // wall hit. maxDrawLaser is never raised again here, so the laser can only get shorter
-            // over time.
+            // Walks along the laser in steps of drawIncLaser and cuts maxDrawLaser at the first
+            // wall hit. CollisionDetection.BulletVZombie puts it back to full length each frame
+            // before this runs.
             while (laserSearch < maxDrawLaser)
             {
                 if (LGC.CheckIfCol(-(LevelGridStatic.globalOffset - player.screenOffset - laserLocBase -

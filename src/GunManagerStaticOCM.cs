@@ -107,7 +107,7 @@ namespace MyCatVsZombies
                     gunManager.gunID = gunID;
                     gunManager.barrelLength = new Vector2(5, 70 + barrelOffset);
                     // A spread shot fires 9 pellets, and each pellet carries this full damage.
-                    gunManager.damage = 600;
+                    gunManager.damage = 6;
                     gunManager.fireRate = 55;
                     gunManager.isSpreadShot = true;
                     gunManager.critHitRate = 2 + additionalCritChance;
@@ -465,12 +465,13 @@ namespace MyCatVsZombies
         }
 
         /// <summary>
-        /// The laser is checked in drawIncLaser steps (5 units, so 35 steps reach 175 units).
+        /// The laser is checked in drawIncLaser steps (5 units, so 135 steps reach 675 units),
+        /// starting at full length each call.
         /// </summary>
         public void UpdateBullets(LevelGrid levelGrid, SpriteEffectCustomManager SECM,Player player)
         {
             int i = 0;
-            
+            maxDrawLaser = times2DrawMaxLaser;
 
             while (i < maxDrawLaser)
             {

@@ -322,7 +322,7 @@ namespace MyCatVsZombies
                         }
                         if (CheckIfEdgeDrawW(2, newOffset))
                         {
-                            if (!CheckIfEdgeDrawW(0, newOffset) && !CheckIfEdgeDraw(2, newOffset - new Vector2(0, LevelGridStatic.gridSize)))
+                            if (!CheckIfEdgeDrawW(0, newOffset) && !CheckIfEdgeDrawW(2, newOffset - new Vector2(0, LevelGridStatic.gridSize)))
                                 DrawHelpers.DrawWithOffset2(sb, levelTextures[8], newOffset + LevelGridStatic.globalOffset + new Vector2(levelTextures[8].Width / 2 + 1, levelTextures[8].Height / 2 + -10), Vector2.Zero, (float)Math.PI / 2, drawColor);
                             if (!CheckIfEdgeDrawW(1, newOffset) && !CheckIfEdgeDrawW(2, newOffset - new Vector2(0, -LevelGridStatic.gridSize)))
                                 DrawHelpers.DrawWithOffset2(sb, levelTextures[8], newOffset + LevelGridStatic.globalOffset + new Vector2(levelTextures[8].Width / 2 + 1, levelTextures[8].Height / 2 + 10), Vector2.Zero, (float)Math.PI / 2, drawColor);

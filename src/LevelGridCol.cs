@@ -53,13 +53,13 @@ namespace MyCatVsZombies
 
         /// <summary>
         /// Cells are 4 units wide, and +2 centres them: X in [-2, 2) maps to cell 0 and X = 5 to
-        /// cell 1. The cast truncates toward zero, so X from -6 to -2 also maps to 0. That is why
-        /// CompareGrid tests offset.X &lt;= -2.
+        /// cell 1. Rounding down sends X below -2 to a negative cell, which CompareGrid flags, so a
+        /// probe point off the map is caught even while the centre is on it.
         /// </summary>
         public void FindGridID(Vector3 offset, int item2Check)
         {
-            gridIDX[item2Check] = (int)((offset.X + 2)/ 4);
-            gridIDZ[item2Check] = (int)((offset.Z + 2)/ 4); 
+            gridIDX[item2Check] = (int)Math.Floor((offset.X + 2)/ 4);
+            gridIDZ[item2Check] = (int)Math.Floor((offset.Z + 2)/ 4); 
         }
 
         /// <summary>

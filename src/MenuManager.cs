@@ -1025,6 +1025,9 @@ namespace MyCatVsZombies
                 {
                     GameManager.playerJustDied = false;
                     inputManager.XPressed = false;
+                    // Closes the load slots A may have opened, so the title shows its main menu.
+                    currentMenu = 0;
+                    MenuManagerStatic.saveMenuActive = false;
                     // X gives up and returns to the title screen and its music.
                     GameManager.currentGameState = 2;
                     SoundManager.playSongNow = true;
@@ -1060,13 +1063,12 @@ namespace MyCatVsZombies
         //Cycle to both sides of the menu
         private void MenuLRCycle(int numElements)
         {
-            // Wraps both ways; with zero elements the index ends at minus one, so callers must not
-            // index with it.
+            // Wraps both ways; with zero elements the index stays at 0.
             if (currentSelection > numElements - 1)
                 currentSelection = 0;
 
             if (currentSelection < 0)
-                currentSelection = numElements - 1;
+                currentSelection = Math.Max(numElements - 1, 0);
         }
 
 

@@ -219,12 +219,6 @@ namespace MyCatVsZombies
         public void TiggerPulled(OtherCats o)
         {
             flashC++;
-            // flashC resets whenever the cooldown has passed, even if the player is out of range.
-            // So the flash can show with no bullet fired.
-            if (lastShot > fireRate)
-            {
-                flashC = 0;
-            }
             // Fires only once more than fireRate frames have passed and the player is within 2000
             // units. Player position is globalOffset minus screenOffset.
             if (lastShot > fireRate && CenterDistance.DistanceV2(o.location, LevelGridStatic.globalOffset - LevelGridStatic.screenOffset) < 2000)
@@ -232,8 +226,11 @@ namespace MyCatVsZombies
                 SoundManager.AddSound(6);//shot1
                 SoundManager.AddSound(7);//shot2
 
+                // The flash shows only for a shot fired.
+                flashC = 0;
                 shotFired = true;
                 bulletAlive[currentBullet] = true;
+                bulletFlightTime[currentBullet] = 0;
                 // Direction is (sin(-r), cos(r)), the cat's facing for its rotation. For example,
                 // r = 0 gives (0, 1).
                 bulletDirection[currentBullet] = new Vector2((float)Math.Sin(-o.rotation), (float)Math.Cos(o.rotation));
@@ -272,10 +269,9 @@ namespace MyCatVsZombies
                         SECM.ShotHit(DrawHelpers.ConvertToScreenPos(bulletLoc[barn]), 2);
                         bulletAlive[barn] = false;
                     }
-                    // range is compared with the frame count, not distance. For example, 5000
-                    // frames × 20 units per frame gives 100000 units. bulletFlightTime is never
-                    // reset when a slot is reused.
-                    if (bulletFlightTime[barn] > range)
+                    // range is a distance: frames flown times bulletSpeed. For example, 5000 units
+                    // at 20 units per frame is 250 frames.
+                    if (bulletFlightTime[barn] * bulletSpeed > range)
                     {
                         SECM.ShotHit(DrawHelpers.ConvertToScreenPos(bulletLoc[barn]), 2);
                         bulletAlive[barn] = false;

@@ -261,9 +261,11 @@ namespace MyCatVsZombies
             {
                 if (inputManager.APressed)
                 {
-                    // The collision flag is cleared so the same press cannot loot twice. The
-                    // pop-up timers are reset for the new pickup message.
+                    // The collision flag and the press are cleared so the same press cannot loot
+                    // twice or also talk to a cat. The pop-up timers are reset for the new pickup
+                    // message.
                     LGC.colStash = false;
+                    inputManager.APressed = false;
                     ItemManagerStatic.showItemCollected = false;
                     ItemManagerStatic.showMoneyCollected = false;
                     ItemManagerStatic.showCollectedCurrent = 0;

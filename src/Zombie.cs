@@ -401,10 +401,12 @@ namespace MyCatVsZombies
 
             // A blocked X move snaps straight to the target.
             if (LGC.colXM) result = rotationDesired; //z only
-            // Checked last, so backing off overrides the snaps above.
+            // Checked last, so backing off overrides the snaps above. It faces the opposite way,
+            // kept within the range of the angles above.
             if (backTrack)
             {
-                result = -rotationDesired;
+                result = rotationDesired + (float)Math.PI;
+                if (result > (float)(Math.PI * 1.5)) result -= (float)(Math.PI * 2);
             }
 
             return result;
@@ -487,8 +489,8 @@ namespace MyCatVsZombies
             if (angle >= -(Math.PI / 2) && angle < 0) result = 0;
             if (angle >= 0 && angle < (Math.PI / 2)) result = 1;
             if (angle >= (Math.PI / 2) && angle < (Math.PI)) result = 2;
-            if (angle >= (Math.PI) && angle < (Math.PI * 1.5)) result = 0;
-            return result = 0;
+            if (angle >= (Math.PI) && angle < (Math.PI * 1.5)) result = 3;
+            return result;
         }
     }
 }

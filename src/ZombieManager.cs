@@ -248,14 +248,14 @@ namespace MyCatVsZombies
                         if (zombZ.isRunner) speedwalk = 2;
                         if (zombZ.isStunnedCurrent < zombZ.isStunnedLimit) speedwalk = 0;
                         // Feet subtract offset in world space before conversion, while body parts
-                        // add it in screen space. The feet shadow and the body shadow therefore
-                        // shift in opposite directions.
+                        // add it in screen space. Screen space is world space negated, so both
+                        // shadows shift the same way.
                         DrawHelpers.DrawWithOffset(sb, textures[14], DrawHelpers.ConvertToScreenPos(zombZ.offset + ZombieStatic.ForwardOffsetFromRotaion(zombZ.rotationCurrent, 12 * (float)Math.Sin(speedwalk * pulse + intermitter)) + ZombieStatic.ForwardOffsetFromRotaion(zombZ.rotationCurrent, -4) - offset), Vector2.Zero, zombZ.rotationCurrent, color);
                         DrawHelpers.DrawWithOffset(sb, textures[13], DrawHelpers.ConvertToScreenPos(zombZ.offset + ZombieStatic.ForwardOffsetFromRotaion(zombZ.rotationCurrent, 12 * (float)Math.Sin(speedwalk * -pulse - intermitter)) + ZombieStatic.ForwardOffsetFromRotaion(zombZ.rotationCurrent, -4) - offset), Vector2.Zero, zombZ.rotationCurrent, color);
                         DrawHelpers.DrawWithOffset(sb, textures[4], DrawHelpers.ConvertToScreenPos(zombZ.offset) + offset, Vector2.Zero, zombZ.rotationCurrent + (float)Math.Sin(speedwalk * pulse + intermitter) * intermit, color);
                         DrawHelpers.DrawWithOffset(sb, textures[0], DrawHelpers.ConvertToScreenPos(zombZ.offset) + offset, Vector2.Zero, zombZ.rotationCurrent + (float)Math.Sin(speedwalk* pulse + intermitter) * intermit, color);
                         if (zombZ.isNezratu) DrawHelpers.DrawWithOffset(sb, textures[16], DrawHelpers.ConvertToScreenPos(zombZ.offset) + offset, Vector2.Zero, zombZ.rotationCurrent + (float)Math.Sin(speedwalk * pulse + intermitter) * intermit, color);
-                        DrawHelpers.DrawWithOffset(sb, textures[2], DrawHelpers.ConvertToScreenPos(zombZ.offset) + offset, Vector2.Zero, zombZ.rotationCurrent + (float)Math.Cos(speedwalk * pulse + intermitter) * intermit, color);
+                        DrawHelpers.DrawWithOffset(sb, textures[2], DrawHelpers.ConvertToScreenPos(zombZ.offset) + offset, Vector2.Zero, zombZ.rotationCurrent + (float)Math.Cos(speedwalk * pulse + 0.5f + intermitter) * intermit, color);
                         if (zombZ.isNezratu) DrawHelpers.DrawWithOffset(sb, textures[17], DrawHelpers.ConvertToScreenPos(zombZ.offset) + offset, Vector2.Zero, zombZ.rotationCurrent + (float)Math.Cos(speedwalk * pulse + 0.5f + intermitter) * intermit, color);
 
                         if (!zombZ.isSpitter && !zombZ.isNezratu) DrawHelpers.DrawWithOffset(sb, textures[8], DrawHelpers.ConvertToScreenPos(zombZ.offset) + offset, Vector2.Zero, zombZ.rotationCurrent + (float)Math.Cos(speedwalk * pulse + intermitter) * intermit, color);
@@ -269,6 +269,7 @@ namespace MyCatVsZombies
 
 
 
+                    intermitter += 0.2f;
                     zIndex += 1;
                 }
             }

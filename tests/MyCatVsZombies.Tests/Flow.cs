@@ -92,6 +92,17 @@ namespace MyCatVsZombies.Tests
             GameHost.Frames(2);
         }
 
+        /// <summary>Empties the inventory, as if everything had been sold.</summary>
+        public static void OwnNothing()
+        {
+            GameHost.Do(g =>
+            {
+                ItemManager items = Get<ItemManager>("itemManager");
+                foreach (Item item in items.playerOwned) { item.quantity = 0; item.isOwned = false; }
+                items.UpdatePlayerInvDisplayArray();
+            });
+        }
+
         /// <summary>Holds a stick for n frames, then centres it.</summary>
         public static void HoldStick(string side, float x, float y, int frames)
         {

@@ -39,6 +39,12 @@ namespace MyCatVsZombies.Tests
             Pad.Press("x");
             Assert.Equal(0, Items.playerOwned[(int)eeItemType.CatNip].quantity);
             Assert.True(GameManager.tripOnNipCurrentTime < GameManager.tripOnNipLimit);
+
+            // With nothing owned, up then X leaves the cursor on the empty list.
+            Flow.OwnNothing();
+            Pad.Press("up");
+            Pad.Press("x");
+            Assert.Equal(0, Menu.currentSelection);
         }
 
         [Fact]
@@ -125,10 +131,14 @@ namespace MyCatVsZombies.Tests
             Flow.SaveAtTheBed(2);
             Assert.True(DataStatic.slotUsed[2]);
             string saves = Path.Combine(GameHost.DataFolder, "MyCatVsZombies");
-            Assert.True(File.Exists(Path.Combine(saves, "MCVZ2", "savegame.sav")));
+            string main = Path.Combine(saves, "MCVZ2", "savegame.sav"), flags = Path.Combine(saves, "MCVZ22", "savegame.sav");
+            Assert.True(File.Exists(main));
             Assert.True(File.Exists(Path.Combine(saves, "MCVZM", "savegame.sav")));
 
-            GameHost.Do(g => { ItemManagerStatic.playerMoney = 5; });
+            // A slot whose zombie and stash file is gone gets a new one, and its main file stays.
+            File.Delete(flags);
+            string saved = File.ReadAllText(main);
+            GameHost.Do(g => { ItemManagerStatic.playerMoney = 5; Items.playerOwned[15].quantity = 9; });
             Flow.AtTheBed();
             Pad.Press("down");
             Pad.Press("a");
@@ -139,6 +149,8 @@ namespace MyCatVsZombies.Tests
 
             Assert.Equal(4, GameManager.currentGameState);
             Assert.Equal(1234, ItemManagerStatic.playerMoney);
+            Assert.True(File.Exists(flags));
+            Assert.Equal(saved, File.ReadAllText(main));
         }
 
         [Fact]

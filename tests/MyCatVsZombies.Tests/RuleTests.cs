@@ -173,6 +173,46 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
+        public void SaveBuffer_StashFlagsComeBackAfterTheZombiesFlags()
+        {
+            Run(g =>
+            {
+                ZombieManager zombies = new ZombieManager();
+                for (int i = 0; i < zombies.zombies.Length; i++) zombies.zombies[i] = new Zombie { alive = true };
+                StashManager stashes = new StashManager();
+                stashes.stashes[1].isLooted = true;
+                DataStatic.SetZombieAlive(zombies);
+                DataStatic.SetStash(stashes);
+
+                stashes.ResetStashes();
+                DataStatic.GetStash(stashes);
+                DataStatic.GetZombieAlive(zombies);
+                Assert.False(stashes.stashes[0].isLooted);
+                Assert.True(stashes.stashes[1].isLooted);
+                Assert.True(zombies.zombies[999].alive);
+            });
+        }
+
+        [Fact]
+        public void HostileCatLaser_ComesBackToFullLengthAwayFromAWall()
+        {
+            Run(g =>
+            {
+                LevelGrid level = GameHost.Get<LevelGrid>("levelGrid");
+                GunManagerOCM gun = new GunManagerOCM(null);
+                Player player = new Player();
+                player.forwardFactorNormalized = new Vector2(-1, 0);
+                Flow.PlayerAt(15400, 70000);
+                gun.UpdateBullets(level, new SpriteEffectCustomManager(), player);
+                Assert.True(gun.maxDrawLaser < gun.times2DrawMaxLaser);
+
+                player.forwardFactorNormalized = new Vector2(1, 0);
+                gun.UpdateBullets(level, new SpriteEffectCustomManager(), player);
+                Assert.Equal(gun.times2DrawMaxLaser, gun.maxDrawLaser);
+            });
+        }
+
+        [Fact]
         public void Crit_TheHitShowsTheFlagRolledForIt()
         {
             Run(g =>

@@ -21,7 +21,8 @@ namespace MyCatVsZombies.Tests
         {
             Flow.InLevel();
             OtherCats buster = Cats.otherCatsArray[(int)eeOtherCatNames.Buster];
-            GameHost.Do(g => { buster.isHostle = true; Cats.hostleCatID = (int)eeOtherCatNames.Buster; });
+            // The bullet slots hold the flight time of earlier shots.
+            GameHost.Do(g => { buster.isHostle = true; Cats.hostleCatID = (int)eeOtherCatNames.Buster; Array.Fill(Cats.bulletFlightTime, 6000); });
             Flow.PlayerAt(-buster.location.X, -buster.location.Y + 500);
             int hp = Player.HPcurrent;
             for (int i = 0; i < 300 && Player.HPcurrent == hp; i++) GameHost.Frames(1);
@@ -59,6 +60,12 @@ namespace MyCatVsZombies.Tests
             Pad.Press("a");
             Assert.Equal(500 - 125 + 62, ItemManagerStatic.playerMoney);
             Assert.Equal(80, Items.playerOwned[(int)eeItemType.NinemmAmmo].quantity);
+
+            // With everything sold, up then A leaves the cursor on the empty list.
+            Flow.OwnNothing();
+            Pad.Press("up");
+            Pad.Press("a");
+            Assert.Equal(0, Menu.currentSelection);
         }
 
         [Fact]
