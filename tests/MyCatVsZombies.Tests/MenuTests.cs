@@ -40,9 +40,9 @@ namespace MyCatVsZombies.Tests
             Assert.Equal(0, Items.playerOwned[(int)eeItemType.CatNip].quantity);
             Assert.True(GameManager.tripOnNipCurrentTime < GameManager.tripOnNipLimit);
 
-            // With nothing owned, up then X leaves the cursor on the empty list.
+            // With nothing owned, up past the top and X leave the cursor on the empty list.
             Flow.OwnNothing();
-            Pad.Press("up");
+            Pad.Press("up", 2);
             Pad.Press("x");
             Assert.Equal(0, Menu.currentSelection);
         }

@@ -61,9 +61,9 @@ namespace MyCatVsZombies.Tests
             Assert.Equal(500 - 125 + 62, ItemManagerStatic.playerMoney);
             Assert.Equal(80, Items.playerOwned[(int)eeItemType.NinemmAmmo].quantity);
 
-            // With everything sold, up then A leaves the cursor on the empty list.
+            // With everything sold, up past the top and A leave the cursor on the empty list.
             Flow.OwnNothing();
-            Pad.Press("up");
+            Pad.Press("up", 2);
             Pad.Press("a");
             Assert.Equal(0, Menu.currentSelection);
         }
