@@ -31,59 +31,59 @@ namespace MyCatVsZombies
         public static int timesPlayerCanLevelUp = 0;
         public static void SetZombieAlive(ZombieManager zM)
         {
-            int barn = 0;
+            int index = 0;
             foreach (Zombie z in zM.zombies)
             {
-                zombiesAliveANDStash[barn] = zM.zombies[barn].alive;
-                barn++;
+                zombiesAliveANDStash[index] = zM.zombies[index].alive;
+                index++;
             }
         }
         public static void SetZombieAliveANDStash(ZombieManager zM, StashManager sM)
         {
-            int barn = 0;
+            int index = 0;
             foreach (Zombie z in zM.zombies)
             {
-                zombiesAliveANDStash[barn] = zM.zombies[barn].alive;
-                barn++;
+                zombiesAliveANDStash[index] = zM.zombies[index].alive;
+                index++;
             }
-            int b2 = 0;
+            int stashIndex = 0;
             foreach (Stash s in sM.stashes)
             {
-                zombiesAliveANDStash[barn] = sM.stashes[b2].isLooted;
-                barn++;
-                b2++;
+                zombiesAliveANDStash[index] = sM.stashes[stashIndex].isLooted;
+                index++;
+                stashIndex++;
             }
         }
 
         public static void GetZombieAlive(ZombieManager zM)
         {
-            int barn = 0;
+            int index = 0;
             foreach (Zombie z in zM.zombies)
             {
-                zM.zombies[barn].alive = zombiesAliveANDStash[barn];
-                barn++;
+                zM.zombies[index].alive = zombiesAliveANDStash[index];
+                index++;
             }
         }
 
         public static void SetStash(StashManager sM)
         {
-            int barn = 0;
+            int index = 0;
             foreach (Stash s in sM.stashes)
             {
                 // Stored from index 1000, right after the 1000 zombies, where GetStash and
                 // StashManager.CheckIfLootedOnLoad read them back.
-                zombiesAliveANDStash[barn+1000] = sM.stashes[barn].isLooted;
-                barn++;
+                zombiesAliveANDStash[index+1000] = sM.stashes[index].isLooted;
+                index++;
             }
         }
 
         public static void GetStash(StashManager sM)
         {
-            int barn = 0;
+            int index = 0;
             foreach (Stash s in sM.stashes)
             {
-                sM.stashes[barn].isLooted = zombiesAliveANDStash[barn+1000];
-                barn++;
+                sM.stashes[index].isLooted = zombiesAliveANDStash[index+1000];
+                index++;
             }
         }
     }

@@ -403,9 +403,9 @@ namespace MyCatVsZombies
                     {
                         DrawHelpers.DrawLevelTile2(sb, levelTextures[13], newOffset + LevelGridStatic.globalOffset, new Vector2(levelTextures[13].Width, levelTextures[13].Height), Color.White);
 
-                        int buttarseface = stashManager.StashIndexFromColorIndex(IndexFromOffset(newOffset));
+                        int stashIndex = stashManager.StashIndexFromColorIndex(IndexFromOffset(newOffset));
 
-                        if (!stashManager.stashes[buttarseface].isLooted)
+                        if (!stashManager.stashes[stashIndex].isLooted)
                             DrawHelpers.DrawLevelTile2(sb, levelTextures[14], newOffset + LevelGridStatic.globalOffset, new Vector2(levelTextures[14].Width, levelTextures[14].Height), Color.White);
                     }
 

@@ -87,7 +87,7 @@ namespace MyCatVsZombies
 
         public bool justFoundplayer = false;
 
-        public void Update(LevelGrid levelGrid, float rotRandom, float speedRandom, SpriteEffectCustomManager SCEM)
+        public void Update(LevelGrid levelGrid, float rotRandom, float speedRandom, SpriteEffectCustomManager SECM)
         {
             if(alive && active)
             {
@@ -153,7 +153,7 @@ namespace MyCatVsZombies
             {
                 if(isSpitter)
                 {
-                    gunManagerZ.UpdateBullets(levelGrid, SCEM);
+                    gunManagerZ.UpdateBullets(levelGrid, SECM);
                     // Spit already fired keeps moving during a stun, but no new spit is fired
                     // until the stun runs out.
                     if(isStunnedCurrent >= isStunnedLimit) gunManagerZ.TiggerPulled(this);
@@ -181,7 +181,7 @@ namespace MyCatVsZombies
                 // still checks it.
                 if(isSpitter)
                 {
-                    gunManagerZ.UpdateBullets(levelGrid, SCEM);
+                    gunManagerZ.UpdateBullets(levelGrid, SECM);
                     gunManagerZ.TiggerPulled(this);
                 }
             }
@@ -190,7 +190,7 @@ namespace MyCatVsZombies
         /// <summary>
         /// Draws this zombie's own gunManagerZ. The gunManager argument is not used.
         /// </summary>
-        public void DrawShat(SpriteBatch sb, GunManagerZ gunManager, float pulse)
+        public void DrawShot(SpriteBatch sb, GunManagerZ gunManager, float pulse)
         {
             
             DrawBullets(sb, gunManagerZ, pulse);

@@ -28,7 +28,7 @@ namespace MyCatVsZombies
         {
         }
 
-        public void Update(LevelGrid levelGrid,SpriteEffectCustomManager SCEM)
+        public void Update(LevelGrid levelGrid,SpriteEffectCustomManager SECM)
         {
             if (GameManager.currentGameState == 3)
             {
@@ -42,7 +42,7 @@ namespace MyCatVsZombies
                     // Sin(i) gives each zombie a fixed, small per-index variation so the horde
                     // does not move in lockstep. Rotation speed varies by ±1/150 around 0.02, and
                     // speed by ±0.01 around 3.5.
-                    zombZ.Update(levelGrid, baseRotationSpeed+((float)Math.Sin(i)/150), speedBase+((float)Math.Sin(i) / 100),SCEM);
+                    zombZ.Update(levelGrid, baseRotationSpeed+((float)Math.Sin(i)/150), speedBase+((float)Math.Sin(i) / 100),SECM);
                     i++;
                 }
                 // pulse is the shared walk phase read by every draw pass. It only advances during
@@ -163,7 +163,7 @@ namespace MyCatVsZombies
                     }
                     if (zombZ.isSpitter)
                     {
-                        zombZ.DrawShat(sb, zombZ.gunManagerZ, pulse);
+                        zombZ.DrawShot(sb, zombZ.gunManagerZ, pulse);
                     }
 
 
@@ -192,7 +192,7 @@ namespace MyCatVsZombies
                 // check.
                 if (zombZ.isSpitter && zombZ.justKilled)
                 {
-                    zombZ.DrawShat(sb, zombZ.gunManagerZ, pulse);
+                    zombZ.DrawShot(sb, zombZ.gunManagerZ, pulse);
                 }
 
 
