@@ -580,9 +580,6 @@ namespace MyCatVsZombies
             DrawHelpers.DrawLevelTile2WScale(sb, textures[6], new Vector2(996, 66), new Vector2(157, 157), Color.Lerp(Color.Lerp(Color.DarkGray, Color.Black, 0.25f), Color.Transparent, 0f));
            
 
-            // dirToQuest is computed before the aQuestIsActive check and is never read in this
-            // method.
-            Vector2 dirToQuest = DirectionBetweenObjects.DirectionV2(qm.activeQuestLocation, LevelGridStatic.globalOffset - player.screenOffset);
             // The quest marker is clamped into a fixed rectangle, so an objective far away still
             // shows at the minimap edge and points toward it. After the /25 scale, x ranges from
             // -1300/25 = -52 to 2300/25 = 92 pixels from the centre.
@@ -655,7 +652,6 @@ namespace MyCatVsZombies
             if (GameManager.mapShowLegend == false)
             {
                 Vector2 drawTxtPosLegend = new Vector2(900, 350);
-                Vector2 temp = new Vector2(0, 35);
                 sb.Draw(texturesInput[2], new Rectangle((int)drawTxtPosLegend.X - 25 + 100, (int)drawTxtPosLegend.Y - 27 + 250, 25, 25), Color.White);
                 DrawHelpers.DrawTxtSingle(sb, GameManager.spriteFontSmall, null, "Show Legend", Color.White, drawTxtPosLegend + new Vector2(100, 220));
             }

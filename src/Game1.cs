@@ -1455,7 +1455,7 @@ namespace MyCatVsZombies
             // Read the data from the file
             XmlSerializer serializer = new XmlSerializer(typeof(bool[]));
 
-            bool[] zms = new bool[1100];
+            bool[] zms;
 
             try { zms = (bool[])serializer.Deserialize(stream); }
             catch
@@ -1514,9 +1514,7 @@ namespace MyCatVsZombies
             // Read the data from the file
             XmlSerializer serializer = new XmlSerializer(typeof(bool[]));
 
-            bool[] zms = new bool[1100];
-
-            zms = (bool[])serializer.Deserialize(stream);
+            bool[] zms = (bool[])serializer.Deserialize(stream);
 
             DataStatic.zombiesAliveANDStash = zms;
 

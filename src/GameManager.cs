@@ -34,16 +34,12 @@ namespace MyCatVsZombies
         /// </summary>
         public static int ShowGlobalX()
         {
-            int num = 0;
-            num = -(int)((LevelGridStatic.globalOffset.X - LevelGridStatic.screenOffset.X) / 100);
-            return num;
+            return -(int)((LevelGridStatic.globalOffset.X - LevelGridStatic.screenOffset.X) / 100);
         }
 
         public static int ShowGlobalY()
         {
-            int num = 0;
-            num = -(int)((LevelGridStatic.globalOffset.Y - LevelGridStatic.screenOffset.Y) / 100);
-            return num;
+            return -(int)((LevelGridStatic.globalOffset.Y - LevelGridStatic.screenOffset.Y) / 100);
         }
 
         public static float globalSpeedMod = 1.25f;

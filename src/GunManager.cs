@@ -598,8 +598,7 @@ namespace MyCatVsZombies
         public int CalcANDShowDamage(Player player)
         {
             isCrit[currentBullet] = false;
-            int finalDamage = 0;
-            finalDamage = (int)(damage * CalcDamageBoost(player));
+            int finalDamage = (int)(damage * CalcDamageBoost(player));
 
             int damageRandom = ran.Next(0, 99);
             if (damageRandom < critHitRate + player.boostCRIT)

@@ -528,9 +528,7 @@ namespace MyCatVsZombies
 
             isCrit[currentBullet] = false;
 
-            int thisDamage = 0;
-
-            thisDamage = (int)(damage * CalcDamageBoost(player));
+            int thisDamage = (int)(damage * CalcDamageBoost(player));
 
             // Next's upper bound is exclusive, so the roll is 0–98. A crit chance of 99 or more
             // therefore always crits.

@@ -148,12 +148,7 @@ namespace MyCatVsZombies
         /// </summary>
         public static Vector2 GetFinalOffset()
         {
-            Vector2 val = Vector2.Zero;
-
-            val = globalStartingOffset + globalCurrentOffset;
-
-
-            return val;
+            return globalStartingOffset + globalCurrentOffset;
         }
 
     }

@@ -468,11 +468,9 @@ namespace MyCatVsZombies
 
         public int IndexFromOffset(Vector2 currentOffset)
         {
-            int retIndex = 0;
-
             // Converts pixel position to a flat row-major index: (1250,730) gives row 7 * 1000 +
             // column 12 = 7012. The casts truncate toward zero, so -50 pixels lands in column 0.
-            retIndex = ((int)(currentOffset.Y / LevelGridStatic.gridSize) * LevelGridStatic.gridWidthX) + (int)(currentOffset.X / LevelGridStatic.gridSize);
+            int retIndex = ((int)(currentOffset.Y / LevelGridStatic.gridSize) * LevelGridStatic.gridWidthX) + (int)(currentOffset.X / LevelGridStatic.gridSize);
             // Only the total is clamped, not x and y separately. Off-map lookups read cell 0 or
             // the last cell instead of throwing, and an x past the row end wraps into the next
             // row.
@@ -486,11 +484,9 @@ namespace MyCatVsZombies
 
         public int IndexFromCount(Vector2 currentOffset)
         {
-            int retIndex = 0;
-
             // Same as IndexFromOffset, but the vector holds cell counts, not pixels: (12,7) gives
             // 7012.
-            retIndex = ((int)(currentOffset.Y) * LevelGridStatic.gridWidthX) + (int)(currentOffset.X);
+            int retIndex = ((int)(currentOffset.Y) * LevelGridStatic.gridWidthX) + (int)(currentOffset.X);
             if (retIndex < 0)
                 retIndex = 0;
             if (retIndex >= LevelGridStatic.gridWidthX * LevelGridStatic.gridWidthY)

@@ -238,9 +238,7 @@ namespace MyCatVsZombies
         }
         public bool HasLearned(int index)
         {
-            bool hasLearned = false;
-            hasLearned = playerHasLearnedPerk[index];
-            return hasLearned;
+            return playerHasLearnedPerk[index];
         }
         /// <summary>
         /// Copies learned flags from the save. Neither display list is refreshed here, so callers

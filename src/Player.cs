@@ -276,8 +276,6 @@ namespace MyCatVsZombies
                     
                     bool gotAmmoStash = false;
                     Item ammoItemC;
-                    bool puttingItemInBag = false;
-                    gotAmmoStash = false;
                     
                     // Ammo or stash items are only given once the player holds at least 3 of
                     // consumable 15. Below that, the refill further down takes priority.

@@ -62,7 +62,6 @@ namespace MyCatVsZombies
         }
         public void DrawZombiesFeet(SpriteBatch sb, SpriteFont sf)
         {
-            float intermit = 0.08f;
             float intermitter = 0;
             int zIndex = 0;
             foreach (Zombie zombZ in zombies)

@@ -17,9 +17,7 @@ namespace MyCatVsZombies
         /// </summary>
         public static Vector2 ForwardOffsetFromRotaion(float rotation, float forwardFactor)
         {
-            Vector2 offset = Vector2.Zero;
-            offset = new Vector2((float)Math.Cos(rotation - MathHelper.PiOver2), (float)Math.Sin(rotation - MathHelper.PiOver2)) * forwardFactor;
-            return offset;
+            return new Vector2((float)Math.Cos(rotation - MathHelper.PiOver2), (float)Math.Sin(rotation - MathHelper.PiOver2)) * forwardFactor;
         }
 
 
