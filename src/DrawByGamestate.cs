@@ -456,10 +456,10 @@ namespace MyCatVsZombies
                 if (GameManager.tripOnNipMoveC > 1282)
                     GameManager.tripOnNipMoveC = 0;
 
-                sb.Draw(textures[21], new Vector2(GameManager.tripOnNipMoveC, 0), Color.Lerp(Color.Lerp(Color.White, Color.Pink, pulseHere), Color.Transparent, 0.8f + (float)GameManager.tripOnNipCurrentTime / (float)GameManager.tripOnNipLimit / 5));
-                sb.Draw(textures[21], new Vector2(-1282 + GameManager.tripOnNipMoveC, 0), Color.Lerp(Color.Lerp(Color.White, Color.Pink, pulseHere), Color.Transparent, 0.8f + (float)GameManager.tripOnNipCurrentTime / (float)GameManager.tripOnNipLimit / 5));
-                sb.Draw(textures[21], new Vector2(-GameManager.tripOnNipMoveC, 0), Color.Lerp(Color.Lerp(Color.White, Color.Pink, pulseHere), Color.Transparent, 0.925f + (float)GameManager.tripOnNipCurrentTime / (float)GameManager.tripOnNipLimit / 5));
-                sb.Draw(textures[21], new Vector2(1282 + -GameManager.tripOnNipMoveC, 0), Color.Lerp(Color.Lerp(Color.Pink, Color.Pink, pulseHere), Color.Transparent, 0.925f + (float)GameManager.tripOnNipCurrentTime / (float)GameManager.tripOnNipLimit / 5));
+                sb.Draw(textures[21], new Vector2(GameManager.tripOnNipMoveC, 0), Color.Lerp(Color.Lerp(Color.White, Color.Pink, pulseHere), Color.Transparent, 0.8f + (float)GameManager.tripOnNipCurrentTime / GameManager.tripOnNipLimit / 5));
+                sb.Draw(textures[21], new Vector2(-1282 + GameManager.tripOnNipMoveC, 0), Color.Lerp(Color.Lerp(Color.White, Color.Pink, pulseHere), Color.Transparent, 0.8f + (float)GameManager.tripOnNipCurrentTime / GameManager.tripOnNipLimit / 5));
+                sb.Draw(textures[21], new Vector2(-GameManager.tripOnNipMoveC, 0), Color.Lerp(Color.Lerp(Color.White, Color.Pink, pulseHere), Color.Transparent, 0.925f + (float)GameManager.tripOnNipCurrentTime / GameManager.tripOnNipLimit / 5));
+                sb.Draw(textures[21], new Vector2(1282 + -GameManager.tripOnNipMoveC, 0), Color.Lerp(Color.Lerp(Color.Pink, Color.Pink, pulseHere), Color.Transparent, 0.925f + (float)GameManager.tripOnNipCurrentTime / GameManager.tripOnNipLimit / 5));
             }
         }
         /// <summary>

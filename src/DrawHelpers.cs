@@ -149,8 +149,8 @@ namespace MyCatVsZombies
 
                     // The sell value is half the item value times player.boostSHOP, cut toward
                     // zero by the int cast; value 25 with boost 1.2 gives 25 / 2 * 1.2 = 15.
-                    sb.DrawString(sf, "Sell Value: "  + (int)((float)im.playerOwned[indexOfindex[n]].value/2f *player.boostSHOP), posBase + new Vector2((posInc.X * n + 1) + 325, 1), Color.Black);
-                    sb.DrawString(sf, "Sell Value: " + (int)((float)im.playerOwned[indexOfindex[n]].value / 2f * player.boostSHOP), posBase + new Vector2(posInc.X * n + 325, 0), colorSelect);
+                    sb.DrawString(sf, "Sell Value: "  + (int)(im.playerOwned[indexOfindex[n]].value/2f *player.boostSHOP), posBase + new Vector2((posInc.X * n + 1) + 325, 1), Color.Black);
+                    sb.DrawString(sf, "Sell Value: " + (int)(im.playerOwned[indexOfindex[n]].value / 2f * player.boostSHOP), posBase + new Vector2(posInc.X * n + 325, 0), colorSelect);
                 }
                 else
                 {
@@ -185,8 +185,8 @@ namespace MyCatVsZombies
                     // buying cheaper, just as it makes selling pay more; value 100 with boost 1.25
                     // gives 80. A boost of 0 makes the float division infinite before the int
                     // cast.
-                    sb.DrawString(sf, "Cost: " + (int)((float)shop[n].value/player.boostSHOP), posBase + new Vector2((posInc.X * n + 1) + 325, 1), Color.Black);
-                    sb.DrawString(sf, "Cost: " + (int)((float)shop[n].value / player.boostSHOP), posBase + new Vector2(posInc.X * n + 325, 0), colorSelect);
+                    sb.DrawString(sf, "Cost: " + (int)(shop[n].value/player.boostSHOP), posBase + new Vector2((posInc.X * n + 1) + 325, 1), Color.Black);
+                    sb.DrawString(sf, "Cost: " + (int)(shop[n].value / player.boostSHOP), posBase + new Vector2(posInc.X * n + 325, 0), colorSelect);
 
                     Vector2 lOS = posBase + new Vector2(-400,3);
                     

@@ -476,7 +476,7 @@ namespace MyCatVsZombies
             while (i < maxDrawLaser)
             {
                 
-                if (LGC.CheckIfCol(-(LevelGridStatic.globalOffset - player.screenOffset - laserLocBase - (player.forwardFactorNormalized * drawIncLaser * (float)i)), levelGrid))
+                if (LGC.CheckIfCol(-(LevelGridStatic.globalOffset - player.screenOffset - laserLocBase - (player.forwardFactorNormalized * drawIncLaser * i)), levelGrid))
                 {
                     // Setting maxDrawLaser to i also ends the loop, so the laser stops at the
                     // first step that hits the grid.

@@ -487,7 +487,7 @@ namespace MyCatVsZombies
             Item thisItem = new Item();
             thisItem.type = _type;
             ItemManagerStatic.SetItemStats(thisItem);
-            if (_quantity > 0 && ItemManagerStatic.playerMoney >= (int)((float)thisItem.value/player.boostSHOP))
+            if (_quantity > 0 && ItemManagerStatic.playerMoney >= (int)(thisItem.value/player.boostSHOP))
             {
                 playerOwned[_type].type = _type;
                 playerOwned[_type].isOwned = true;
@@ -495,7 +495,7 @@ namespace MyCatVsZombies
                 ItemManagerStatic.itemIDJustCollected = _type;
                 ItemManagerStatic.itemAmountJustCollected = _quantity;
                 ItemManagerStatic.SetItemStats(playerOwned[_type]);
-                ItemManagerStatic.playerMoney -= (int)((float)thisItem.value / player.boostSHOP);
+                ItemManagerStatic.playerMoney -= (int)(thisItem.value / player.boostSHOP);
                 SoundManager.AddSound(21);
 
             }

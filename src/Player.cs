@@ -292,7 +292,7 @@ namespace MyCatVsZombies
                             // (the upper bound of Next is exclusive). With pakSize 6 and no loot
                             // perk this gives 18 to 21 rounds. With the 1.10 loot bonus it gives
                             // 19 to 22 after truncation.
-                            itemManger.PlayerGotItem((int)gunManager.currentAmmoType, (int)((ammoItemC.pakSize * 3 * boostSTASHLOOT) + ranny.Next(0, 4)));
+                            itemManger.PlayerGotItem(gunManager.currentAmmoType, (int)((ammoItemC.pakSize * 3 * boostSTASHLOOT) + ranny.Next(0, 4)));
 
                             gotAmmoStash = true;
                             ItemManagerStatic.showItemCollected = true;
@@ -303,14 +303,14 @@ namespace MyCatVsZombies
                         // together.
                         if (itemManger.playerOwned[gunManager.currentAmmoType].quantity > ammoItemC.pakSize * 8 + 18 && !gotAmmoStash && stashManger.stashes[stashManger.indexOfCollision].hasItem1)
                         {
-                            itemManger.PlayerGotItem((int)stashManger.stashes[stashManger.indexOfCollision].itemID1, (int)(stashManger.stashes[stashManger.indexOfCollision].itemAmount1 * boostSTASHLOOT));
+                            itemManger.PlayerGotItem(stashManger.stashes[stashManger.indexOfCollision].itemID1, (int)(stashManger.stashes[stashManger.indexOfCollision].itemAmount1 * boostSTASHLOOT));
                             ItemManagerStatic.showItemCollected = true;
                         }
                     }
                    
                     if (itemManger.playerOwned[15].quantity < 3 && !gotAmmoStash)
                     {
-                        itemManger.PlayerGotItem((int)15, 3);
+                        itemManger.PlayerGotItem((int)eeItemType.TunaCan, 3);
                         ItemManagerStatic.showItemCollected = true;
                     }
                    

@@ -167,10 +167,10 @@ namespace MyCatVsZombies
                 if (timeSinceKilled > timeSinceKilledLimit) justKilled = false;
 
                 // Reaches 1 at a fifth of the limit: 40 of 200 updates.
-                tranFactor = ((float)timeSinceKilled / (float)timeSinceKilledLimit) * 5;
+                tranFactor = ((float)timeSinceKilled / timeSinceKilledLimit) * 5;
                 if (tranFactor > 1) tranFactor = 1;
 
-                tranFactorL = ((float)timeSinceKilled / (float)timeSinceKilledLimit);
+                tranFactorL = ((float)timeSinceKilled / timeSinceKilledLimit);
                 if (tranFactorL > 1) tranFactorL = 1;
 
                 // Each lerp starts from the already faded color, so the fade compounds. At update

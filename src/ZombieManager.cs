@@ -199,13 +199,13 @@ namespace MyCatVsZombies
                 {
                     // The fade ratio is timeSinceKilled/timeSinceKilledLimit. It goes from 0 at
                     // the kill to 1 at the limit.
-                    DrawHelpers.DrawTxtSingleTran(sb, sf, null, "+" + zombZ.expGiven + " EXP" + "\n" + "+" + zombZ.gatosGiven + " GATOS", Color.Yellow, DrawHelpers.ConvertToScreenPos(zombZ.offset + new Vector2(30, 30)), (float)zombZ.timeSinceKilled / (float)zombZ.timeSinceKilledLimit);
+                    DrawHelpers.DrawTxtSingleTran(sb, sf, null, "+" + zombZ.expGiven + " EXP" + "\n" + "+" + zombZ.gatosGiven + " GATOS", Color.Yellow, DrawHelpers.ConvertToScreenPos(zombZ.offset + new Vector2(30, 30)), (float)zombZ.timeSinceKilled / zombZ.timeSinceKilledLimit);
                 }
                 
                 if(zombZ.isStunnedCurrent < zombZ.isStunnedLimit)
                 {
                     // This text reuses the kill timer for its fade, not the stun counter.
-                    DrawHelpers.DrawTxtSingleTran(sb, sf, null, "STUNNED!",Color.LightBlue, DrawHelpers.ConvertToScreenPos(zombZ.offset + new Vector2(35, 20)), (float)zombZ.timeSinceKilled / (float)zombZ.timeSinceKilledLimit);
+                    DrawHelpers.DrawTxtSingleTran(sb, sf, null, "STUNNED!",Color.LightBlue, DrawHelpers.ConvertToScreenPos(zombZ.offset + new Vector2(35, 20)), (float)zombZ.timeSinceKilled / zombZ.timeSinceKilledLimit);
                 }
 
 
