@@ -421,8 +421,8 @@ namespace MyCatVsZombies
                         Vector2 dir = Vector2.Zero;
                         // Subtracting pi/2 turns the sprite rotation into a direction vector, with
                         // the spread angle added on top.
-                        dir.X = (float)Math.Cos(player.rotation - 1.5707963267948966 + spreadf);
-                        dir.Y = (float)Math.Sin(player.rotation - 1.5707963267948966 + spreadf);
+                        dir.X = (float)Math.Cos(player.rotation - Math.PI / 2 + spreadf);
+                        dir.Y = (float)Math.Sin(player.rotation - Math.PI / 2 + spreadf);
 
                         bulletAlive[currentBullet] = true;
                         bulletDirection[currentBullet] = dir;

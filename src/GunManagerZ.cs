@@ -101,7 +101,7 @@ namespace MyCatVsZombies
 
                 // Adds a quarter turn so rotation zero points along the Y axis, matching the
                 // barrel offsets.
-                Vector2 b = new Vector2((float)Math.Cos((double)(zombie.rotationCurrent + MathHelper.PiOver2)), (float)Math.Sin((double)(zombie.rotationCurrent + MathHelper.PiOver2)));
+                Vector2 b = new Vector2((float)Math.Cos(zombie.rotationCurrent + MathHelper.PiOver2), (float)Math.Sin(zombie.rotationCurrent + MathHelper.PiOver2));
                 b.Normalize();
                 bulletDirection[currentBullet] = b;
 

@@ -396,7 +396,7 @@ namespace MyCatVsZombies
             // than turning the long way round.
             if ((rotationDesired < 0 && rotationDesiredPrev > 0) || (rotationDesired > 0 && rotationDesiredPrev < 0))
             {
-                if (rotationCurrent > (float)(4.71238898038469 - margin) || rotationCurrent < -(Math.PI / 2) + margin) result = rotationDesired;
+                if (rotationCurrent > (float)(Math.PI * 1.5 - margin) || rotationCurrent < -(Math.PI / 2) + margin) result = rotationDesired;
             }
 
             // A blocked X move snaps straight to the target.
