@@ -27,18 +27,18 @@ namespace MyCatVsZombies
         /// </summary>
         public void Update(SpriteBatch sb, SpriteFont sf, MenuManager mM, Player player, ZombieManager zombieManager,GunManager gunManager, ItemManager iM, PerkManager pM,StashManager sM, ZombieManager zM, OtherCatsManager oM, QuestManager qM, GunManager gM)
         {
-            if (GameManager.currentGameState == 5)
+            if (GameManager.currentGameState == (int)eeGameStates.SaveLoadError)
             {
                 DrawHelpers.DrawTxtSingle(sb, sf, null, saveLoadError, Color.White, new Vector2(200, 200));
             }
-            if (GameManager.currentGameState == 0)
+            if (GameManager.currentGameState == (int)eeGameStates.StartScreen)
                 StartScreen(sb, sf);
-            if (GameManager.currentGameState == 2)
+            if (GameManager.currentGameState == (int)eeGameStates.MainMenu)
                 MainMenu(sb, sf, mM);
             // The gameplay draw order sets the layering. Level and minimap come first, then the
             // map, then the HUD. The HUD is hidden while the map or ending is up. The perk picker,
             // pause haze and death screen are drawn last so they stay on top.
-            if (GameManager.currentGameState == 4)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 LevelActive(sb, sf, mM, iM, pM, sM, zM, oM, qM, player, gM);
                 DrawBigMapBack(sb, player, sM, zM, oM, qM, sf);
@@ -66,7 +66,7 @@ namespace MyCatVsZombies
                 // it reaches tripOnNipLimit.
                 GameManager.tripOnNipCurrentTime++;
             }
-            if (GameManager.currentGameState == 1)
+            if (GameManager.currentGameState == (int)eeGameStates.OpeningSequence)
                 OpeningSequence(sb, sf, mM, iM, pM);
             if (GameManager.showConsole)
             {

@@ -424,19 +424,19 @@ namespace MyCatVsZombies
                 // against a device that already failed.
                 GameManager.saveGameNow = false;
                 GameManager.loadGameNow = false;
-                GameManager.currentGameState = 5;
+                GameManager.currentGameState = (int)eeGameStates.SaveLoadError;
                 GameManager.savingEnabled = false;
             }
 
             // State 5 is the storage notice. It runs before inputManager.Reset(), so it sees an A
             // press captured last frame that nothing else consumed. A returns to the main menu
             // (state 2).
-            if (GameManager.currentGameState == 5)
+            if (GameManager.currentGameState == (int)eeGameStates.SaveLoadError)
             {
                 if (inputManager.APressed)
                 {
                     inputManager.APressed = false;
-                    GameManager.currentGameState = 2;
+                    GameManager.currentGameState = (int)eeGameStates.MainMenu;
                 }
             }
 
@@ -456,7 +456,7 @@ namespace MyCatVsZombies
             // Y opens the marketplace only in trial mode, and only on the main menu, while paused,
             // or at the end-of-trial screen. Draw shows the "Buy Now" prompt under the same
             // conditions, so the two checks must stay in step.
-            if (inputManager.YPressed && GameManager.isTrial && GameManager.currentGameState == 2 || inputManager.YPressed && GameManager.isTrial && GameManager.isPaused == true || inputManager.YPressed && GameManager.isTrial && GameManager.thisIsTheEndOfTheTrial == true)
+            if (inputManager.YPressed && GameManager.isTrial && GameManager.currentGameState == (int)eeGameStates.MainMenu || inputManager.YPressed && GameManager.isTrial && GameManager.isPaused == true || inputManager.YPressed && GameManager.isTrial && GameManager.thisIsTheEndOfTheTrial == true)
             {
                 // The marketplace opens only for a gamer signed in on the active controller who
                 // has purchase privileges. The Y press is consumed either way, so it does not fall
@@ -475,7 +475,7 @@ namespace MyCatVsZombies
 
             // State 3 is a one-frame level setup that always ends in state 4 below. Everything
             // here must be ready in that single pass.
-            if (GameManager.currentGameState == 3)
+            if (GameManager.currentGameState == (int)eeGameStates.LoadLevel)
             {
                 // A save made inside a level restores which stashes were looted. Any other entry
                 // starts with every stash reset.
@@ -494,7 +494,7 @@ namespace MyCatVsZombies
 
                 otherCatsManager.Update(player, levelGrid, spriteEffectCustomManager);
 
-                GameManager.currentGameState = 4;
+                GameManager.currentGameState = (int)eeGameStates.LevelActive;
                 GameManager.showLoadingScreen = true;
                 GameManager.loadScreenCurrent = 0;
 
@@ -548,7 +548,7 @@ namespace MyCatVsZombies
 
             // State 4 is active play. The loading screen stays up until loadScreenCurrent, counted
             // in frames, passes loadScreenLimit.
-            if (GameManager.currentGameState == 4)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 GameManager.loadScreenCurrent++;
 
@@ -597,7 +597,7 @@ namespace MyCatVsZombies
                         // later return to a level then starts without stale overlays.
                         if (inputManager.APressed)
                         {
-                            GameManager.currentGameState = 2;
+                            GameManager.currentGameState = (int)eeGameStates.MainMenu;
                             inputManager.APressed = false;
                             GameManager.isPaused = false;
                             SoundManager.song2Play = 0;
@@ -710,7 +710,7 @@ namespace MyCatVsZombies
             {
                 if (Gamer.SignedInGamers[playerIndex] != null && Gamer.SignedInGamers[playerIndex].Privileges.AllowPurchaseContent == true)
                 {
-                    if (GameManager.isPaused || GameManager.currentGameState == 2 || GameManager.thisIsTheEndOfTheTrial)
+                    if (GameManager.isPaused || GameManager.currentGameState == (int)eeGameStates.MainMenu || GameManager.thisIsTheEndOfTheTrial)
                     {
 
                         Vector2 posButtonUnpertinentInfo = new Vector2(1000f, 600f);
@@ -732,7 +732,7 @@ namespace MyCatVsZombies
             // top-level main menu.
             if (!GameManager.isTrial)
             {
-                if (GameManager.currentGameState == 2)
+                if (GameManager.currentGameState == (int)eeGameStates.MainMenu)
                 {
                     if (menuManager.currentMenu == 0)
                     {
@@ -756,12 +756,12 @@ namespace MyCatVsZombies
         /// </summary>
         public void StartScreenLogic()
         {
-            if (GameManager.currentGameState == 0)
+            if (GameManager.currentGameState == (int)eeGameStates.StartScreen)
             {
                 if (GamePad.GetState(PlayerIndex.One).Buttons.Start == ButtonState.Pressed)
                 {
                     playerIndex = PlayerIndex.One;
-                    GameManager.currentGameState = 2;
+                    GameManager.currentGameState = (int)eeGameStates.MainMenu;
                     // Resetting runOnceStorage lets GetDevice accept the result of the new
                     // selector call.
                     runOnceStorage = 0;
@@ -769,19 +769,19 @@ namespace MyCatVsZombies
                 if (GamePad.GetState(PlayerIndex.Two).Buttons.Start == ButtonState.Pressed)
                 {
                     playerIndex = PlayerIndex.Two;
-                    GameManager.currentGameState = 2;
+                    GameManager.currentGameState = (int)eeGameStates.MainMenu;
                     runOnceStorage = 0;
                 }
                 if (GamePad.GetState(PlayerIndex.Three).Buttons.Start == ButtonState.Pressed)
                 {
                     playerIndex = PlayerIndex.Three;
-                    GameManager.currentGameState = 2;
+                    GameManager.currentGameState = (int)eeGameStates.MainMenu;
                     runOnceStorage = 0;
                 }
                 if (GamePad.GetState(PlayerIndex.Four).Buttons.Start == ButtonState.Pressed)
                 {
                     playerIndex = PlayerIndex.Four;
-                    GameManager.currentGameState = 2;
+                    GameManager.currentGameState = (int)eeGameStates.MainMenu;
                     runOnceStorage = 0;
                 }
 
@@ -825,7 +825,7 @@ namespace MyCatVsZombies
                     runOnceStorage++;
                     if (device == null)
                     {
-                        GameManager.currentGameState = 0;
+                        GameManager.currentGameState = (int)eeGameStates.StartScreen;
                     }
                 }
             }

@@ -11,7 +11,7 @@ namespace MyCatVsZombies
     {
         public static float txtScroll = 0;
         public static float txtScrollSpeed = -1;
-        public static int currentGameState = 0;
+        public static int currentGameState = (int)eeGameStates.StartScreen;
         public static int currentSubState = 0;
         public static bool isPaused = false;
         //progress related

@@ -69,7 +69,7 @@ namespace MyCatVsZombies
             
             // Title menu runs only in state 2 and only while no sub-screen is open, so the load
             // slots or credits can take over by changing currentMenu.
-            if (GameManager.currentGameState == 2 &&  currentMenu == 0)
+            if (GameManager.currentGameState == (int)eeGameStates.MainMenu &&  currentMenu == 0)
             {
                 //Interaction
                 if (inputManager.upPressed)
@@ -99,7 +99,7 @@ namespace MyCatVsZombies
                     {
                         // State 1 with selectPerkNow set shows the perk choice first; LearnPerk
                         // then opens the prologue, and A there moves the game to state 3.
-                        GameManager.currentGameState = 1;
+                        GameManager.currentGameState = (int)eeGameStates.OpeningSequence;
                         PerkManagerStatic.selectPerkNow = true;
                         GameManager.saveFromLevel = false;  //New game, dont show save menu after
                         GameManager.currentSubState = (int)eeSubStateOpening.SelectBackground;
@@ -189,7 +189,7 @@ namespace MyCatVsZombies
             #region In-Game Menu
             
             // State 4 is the running level; every menu in this region is for use during play.
-            if (GameManager.currentGameState == 4)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 #region Inventory Main Menu
                 if (currentMenu == 0)
@@ -567,7 +567,7 @@ namespace MyCatVsZombies
                             MenuManagerStatic.inventoryActive = false;
                             // State 3 with loadBasic false restores the level in play, unlike the
                             // title-screen load below.
-                            GameManager.currentGameState = 3;
+                            GameManager.currentGameState = (int)eeGameStates.LoadLevel;
                             GameManager.currentSaveSlot = currentSelection;
                             GameManager.loadBasic = false;
                             currentMenu = 0;
@@ -872,7 +872,7 @@ namespace MyCatVsZombies
 
             #region Prelude / Epilogue Code
 
-            if (GameManager.currentGameState == 2)
+            if (GameManager.currentGameState == (int)eeGameStates.MainMenu)
             {
                 //Load Menu for continue
                 if (currentMenu == 6 || currentMenu == 7)
@@ -903,7 +903,7 @@ namespace MyCatVsZombies
                             // level.
                             GameManager.loadBasic = true;
                             MenuManagerStatic.inventoryActive = false;
-                            GameManager.currentGameState = 3;
+                            GameManager.currentGameState = (int)eeGameStates.LoadLevel;
                             GameManager.currentSaveSlot = currentSelection;
                             currentMenu = 0;
                             currentSelection = 0;
@@ -918,10 +918,10 @@ namespace MyCatVsZombies
                     {
                         // State is always 2 inside this block, so B always returns to the title
                         // menu.
-                        if (GameManager.currentGameState == 4)
+                        if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
                             currentMenu = 5;
 
-                        if (GameManager.currentGameState == 2)
+                        if (GameManager.currentGameState == (int)eeGameStates.MainMenu)
                             currentMenu = 0;
                         
                         currentSelection = 0;
@@ -964,7 +964,7 @@ namespace MyCatVsZombies
                     pM.LearnPerk(pM.perkCanLearnDisplay[currentSelection]);
 
                     //Do not set new game state while in level.
-                    if (GameManager.currentGameState != 4)
+                    if (GameManager.currentGameState != (int)eeGameStates.LevelActive)
                     {
                         // Outside a level this is the new-game path, so learning the first perk
                         // opens the prologue and resets the text scroll.
@@ -982,7 +982,7 @@ namespace MyCatVsZombies
 
             #region Prologue
 
-            if (GameManager.currentGameState == 1)
+            if (GameManager.currentGameState == (int)eeGameStates.OpeningSequence)
             {
                 //Prologue
                 if (GameManager.currentSubState == 1)
@@ -992,7 +992,7 @@ namespace MyCatVsZombies
                     if (inputManager.APressed)
                     {
                         inputManager.APressed = false;
-                        GameManager.currentGameState = 3;
+                        GameManager.currentGameState = (int)eeGameStates.LoadLevel;
                         SoundManager.AddSound(25);
                     }
                 }
@@ -1029,7 +1029,7 @@ namespace MyCatVsZombies
                     currentMenu = 0;
                     MenuManagerStatic.saveMenuActive = false;
                     // X gives up and returns to the title screen and its music.
-                    GameManager.currentGameState = 2;
+                    GameManager.currentGameState = (int)eeGameStates.MainMenu;
                     SoundManager.playSongNow = true;
                     SoundManager.song2Play = 0; //back to menu
                 }
@@ -1046,7 +1046,7 @@ namespace MyCatVsZombies
                 {
                     GameManager.showClosing = false;
                     inputManager.XPressed = false;
-                    GameManager.currentGameState = 2;
+                    GameManager.currentGameState = (int)eeGameStates.MainMenu;
                     // After the ending, the title screen opens directly on the credits.
                     currentMenu = 12;
                     SoundManager.playSongNow = true;

@@ -286,7 +286,7 @@ namespace MyCatVsZombies
         /// </summary>
         public void Update(Player player, LevelGrid levelGrid, SpriteEffectCustomManager SECM)
         {
-            if (GameManager.currentGameState == 3)
+            if (GameManager.currentGameState == (int)eeGameStates.LoadLevel)
             {
                 SpawnCats();
                 // Leo (5) and Buster (1) get reset to alive and friendly, then pageIndex 100 makes
@@ -316,7 +316,7 @@ namespace MyCatVsZombies
                     hostleCatID = 1;
                 }
             }
-            if (GameManager.currentGameState == 4)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
 
                 LevelActiveUpdate(player, levelGrid, SECM);

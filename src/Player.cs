@@ -67,7 +67,7 @@ namespace MyCatVsZombies
         /// </summary>
         public void Update(GamePadState gamePad, LevelGrid levelGrid, GunManager gunManager, ZombieManager zM, SpriteEffectCustomManager spriteEffectCustomManager, InputManager inputManager, StashManager stashManger, ItemManager itemManger, OtherCatsManager otherCats, PerkManager pM, MenuManager mM)
         {
-            if (GameManager.currentGameState == 3)
+            if (GameManager.currentGameState == (int)eeGameStates.LoadLevel)
             {
                 HPcurrent = DataStatic.playerHealthAtSave;
                 // Perks are applied before a new game overwrites HPcurrent. A new game then fills
@@ -91,7 +91,7 @@ namespace MyCatVsZombies
                     STAT_exp = DataStatic.playerEXP; 
                 }
             }
-            if (GameManager.currentGameState == 4)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
 			{
                 // All bonuses are rebuilt from scratch every frame, so learning a perk or changing
                 // armour takes effect on the next frame with no separate event.
@@ -636,7 +636,7 @@ namespace MyCatVsZombies
             // other is in.
             Vector2 kneeVector = feetMoveFactor * new Vector2(moveFactor.X, (-moveFactor.Y / backwards) + backwardsBias) * (float)Math.Abs(Math.Sin(pulse));
             Vector2 kneeVector2 = feetMoveFactor * new Vector2(moveFactor.X, (-moveFactor.Y / backwards) + backwardsBias) * (float)Math.Abs((float)Math.Cos(pulse));
-            if (GameManager.currentGameState == 4) {
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive) {
                 //Start Draw player
                 DrawHelpers.DrawWithOffset(sb, textures[7], screenOffset + kneeVector, Vector2.Zero, rotation, Color.White);
                 DrawHelpers.DrawWithOffset(sb, textures[6], screenOffset + kneeVector2, Vector2.Zero, rotation, Color.White);
@@ -712,7 +712,7 @@ namespace MyCatVsZombies
             }
             Vector2 kneeVector = feetMoveFactor * new Vector2(moveFactor.X, (-moveFactor.Y / backwards) + backwardsBias) * (float)Math.Abs(Math.Sin(pulse));
             Vector2 kneeVector2 = feetMoveFactor * new Vector2(moveFactor.X, (-moveFactor.Y / backwards) + backwardsBias) * (float)Math.Abs((float)Math.Cos(pulse));
-            if (GameManager.currentGameState == 4)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 //Start Draw player
                 DrawHelpers.DrawWithOffset(sb, textures[7], screenOffset + kneeVector + offset, Vector2.Zero, rotation, color);
@@ -795,7 +795,7 @@ namespace MyCatVsZombies
             int currentLocMod = 0;
             int width;
             int height;
-            if (!MenuManagerStatic.inventoryActive && GameManager.currentGameState == 4)
+            if (!MenuManagerStatic.inventoryActive && GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 width = 40;
                 height = 40;

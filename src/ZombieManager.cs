@@ -30,11 +30,11 @@ namespace MyCatVsZombies
 
         public void Update(LevelGrid levelGrid,SpriteEffectCustomManager SECM)
         {
-            if (GameManager.currentGameState == 3)
+            if (GameManager.currentGameState == (int)eeGameStates.LoadLevel)
             {
                 SpawnZombies(levelGrid);
             }
-            if (GameManager.currentGameState == 4)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 int i = 0;
                 foreach (Zombie zombZ in zombies)
@@ -52,7 +52,7 @@ namespace MyCatVsZombies
         }
         public void Draw(SpriteBatch sb, SpriteFont sf)
         {
-            if (GameManager.currentGameState == 4)
+            if (GameManager.currentGameState == (int)eeGameStates.LevelActive)
             {
                 // Shadows are drawn first so bodies cover them. 0.75 toward Transparent leaves a
                 // quarter-strength black.
