@@ -43,7 +43,7 @@ namespace MyCatVsZombies
                                 // gives 6. Special zombies deal it twice.
                                 player.HPcurrent -= (int)((10f/player.boostDefense));
                                 if (zombie.isNezratu || zombie.isSpitter || zombie.isRunner) player.HPcurrent -= (int)((10f / player.boostDefense));
-                                SoundManager.AddSound(1);
+                                SoundManager.AddSound((int)eeSounds.playerHit);
                                 spriteEffectCustomManager.ZombieDead(player.screenOffset, 1, 25);
                             }
                         }
@@ -105,9 +105,9 @@ namespace MyCatVsZombies
                             // units.
                             if (!zombie.justFoundplayer && CenterDistance.DistanceV2(zombie.offset, LevelGridStatic.globalOffset - LevelGridStatic.screenOffset) < 400)
                             {
-                                if (zombie.zombieVoice == 0) SoundManager.AddSound(29);
-                                if (zombie.zombieVoice == 1) SoundManager.AddSound(30);
-                                if (zombie.zombieVoice == 2) SoundManager.AddSound(31);
+                                if (zombie.zombieVoice == 0) SoundManager.AddSound((int)eeSounds.zombieG1);
+                                if (zombie.zombieVoice == 1) SoundManager.AddSound((int)eeSounds.zombieG2);
+                                if (zombie.zombieVoice == 2) SoundManager.AddSound((int)eeSounds.zombieG3);
                                 zombie.justFoundplayer = true;
                             }
 
@@ -122,7 +122,7 @@ namespace MyCatVsZombies
                                     player.HPcurrent -= (int)((10f / player.boostDefense));
                                     if (zombie.isRunner) player.HPcurrent -= (int)((5f / player.boostDefense));
                                     if (zombie.isNezratu) player.HPcurrent -= (int)((10f / player.boostDefense));
-                                    SoundManager.AddSound(1);
+                                    SoundManager.AddSound((int)eeSounds.playerHit);
                                     spriteEffectCustomManager.PlayerHit(player.screenOffset, 1, 5);
                                 }
                             }
@@ -162,11 +162,11 @@ namespace MyCatVsZombies
                                 player.lastHit = 0;
                                 player.HPcurrent -= (int)((15f / player.boostDefense));
                                 if(zombie.isNezratu) player.HPcurrent -= (int)((5f / player.boostDefense));
-                                SoundManager.AddSound(1);
+                                SoundManager.AddSound((int)eeSounds.playerHit);
                             }
                             // The spit is used up even when invulnerability blocked the damage.
                             zombieManager.zombies[index].gunManagerZ.bulletAlive[indexZ] = false;
-                            SoundManager.AddSound(27);
+                            SoundManager.AddSound((int)eeSounds.acidHit);
                             spriteEffectCustomManager.PlayerHitBySpit(player.screenOffset, 3, 3); //green slime
                         }
                         indexZ++;
@@ -223,7 +223,7 @@ namespace MyCatVsZombies
                                 zombieManager.zombies[index].justKilled = true;
                                 zombieManager.zombies[index].timeSinceKilled = 0;
                                 spriteEffectCustomManager.ZombieDead(DrawHelpers.ConvertToScreenPos(gunManager.bulletLoc[index2] - gunManager.bulletDirection[index2] * 25), 1, 50);
-                                SoundManager.AddSound(12);
+                                SoundManager.AddSound((int)eeSounds.enemyDied);
                                 player.STAT_exp += zombieManager.zombies[index].expGiven;
                                 player.expJustGained = zombieManager.zombies[index].expGiven;
                                 ItemManagerStatic.playerMoney += zombieManager.zombies[index].gatosGiven;
@@ -293,7 +293,7 @@ namespace MyCatVsZombies
 
                             if(timeSinceLastBHit > timeSinceLastBHitLimit)
                             {
-                                SoundManager.AddSound(1);
+                                SoundManager.AddSound((int)eeSounds.playerHit);
                                 timeSinceLastBHit = 0;
                             }
                             // A dead cat stops being hostile, moves its dialog to page 200 and
@@ -306,7 +306,7 @@ namespace MyCatVsZombies
                                 spriteEffectCustomManager.ZombieDead(DrawHelpers.ConvertToScreenPos(gunManager.bulletLoc[bulletIndex] - gunManager.bulletDirection[bulletIndex] * 25), 1, 50);
 
                                     SoundManager.playSongNow = true;
-                                    SoundManager.song2Play = 1;
+                                    SoundManager.song2Play = (int)eeSongs.level1;
 
                                 // Killing cat 5 sets quest state 9 and opens cat 1's page 16.
                                 // Killing cat 1 sets state 8 and opens cat 5's page 14.
@@ -358,7 +358,7 @@ namespace MyCatVsZombies
                         {
                             player.HPcurrent -= (int)((20f / player.boostDefense));
                             ocm.bulletAlive[index2] = false;
-                            SoundManager.AddSound(1);
+                            SoundManager.AddSound((int)eeSounds.playerHit);
                             spriteEffectCustomManager.ShotHit(player.screenOffset, 0);
                         }
                         index2++;

@@ -56,7 +56,7 @@ namespace MyCatVsZombies
                         // The confirm sound plays on any A press while a box is open. This happens
                         // before any handler consumes the press.
                         if (iM.APressed)
-                            SoundManager.AddSound(25);
+                            SoundManager.AddSound((int)eeSounds.select);
                         // Opening monologue of the player's cat, stepped through line by line from
                         // con_Start.
                         if (ConManStatic.drawOpening)
@@ -644,7 +644,7 @@ namespace MyCatVsZombies
                                         ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 15;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                         SoundManager.playSongNow = true;
-                                        SoundManager.song2Play = 3;
+                                        SoundManager.song2Play = (int)eeSongs.boss;
                                     }
 
                                 }
@@ -1006,7 +1006,7 @@ namespace MyCatVsZombies
                                         ocm.hostleCatID = 5;
                                         QuestManagerStatic.questStateMain = 6;
                                         SoundManager.playSongNow = true;
-                                        SoundManager.song2Play = 3;
+                                        SoundManager.song2Play = (int)eeSongs.boss;
                                     }
                                 }
                             }
@@ -1035,7 +1035,7 @@ namespace MyCatVsZombies
                     if (currentResponse < 0)
                         currentResponse = ConManStatic.numResp - 1;
                     if (ConManStatic.numResp > 1)
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                 }
                 if (iM.downPressed)
                 {
@@ -1043,7 +1043,7 @@ namespace MyCatVsZombies
                     if (currentResponse > ConManStatic.numResp - 1)
                         currentResponse = 0;
                     if (ConManStatic.numResp > 1)
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                 }
 
             }

@@ -317,42 +317,42 @@ namespace MyCatVsZombies
             otherCatsManager.catTextures[13] = Content.Load<Texture2D>("bullets/flash");
 
             //load sounds
-            SoundManager.sounds[17] = Content.Load<SoundEffect>("audio/scattershotE");
+            SoundManager.sounds[(int)eeSounds.scattershot] = Content.Load<SoundEffect>("audio/scattershotE");
 
-            SoundManager.sounds[6] = Content.Load<SoundEffect>("audio/shot");
-            SoundManager.sounds[7] = Content.Load<SoundEffect>("audio/shot3");
-            SoundManager.sounds[18] = Content.Load<SoundEffect>("audio/pick");
-            SoundManager.sounds[12] = Content.Load<SoundEffect>("audio/enemyHit");
-            SoundManager.sounds[14] = Content.Load<SoundEffect>("audio/Menu_UD");
+            SoundManager.sounds[(int)eeSounds.shot] = Content.Load<SoundEffect>("audio/shot");
+            SoundManager.sounds[(int)eeSounds.shot2] = Content.Load<SoundEffect>("audio/shot3");
+            SoundManager.sounds[(int)eeSounds.stashRaided] = Content.Load<SoundEffect>("audio/pick");
+            SoundManager.sounds[(int)eeSounds.enemyDied] = Content.Load<SoundEffect>("audio/enemyHit");
+            SoundManager.sounds[(int)eeSounds.UD] = Content.Load<SoundEffect>("audio/Menu_UD");
 
-            SoundManager.sounds[19] = Content.Load<SoundEffect>("audio/meowshort");
-            SoundManager.sounds[20] = Content.Load<SoundEffect>("audio/meowlong");
-            SoundManager.sounds[26] = Content.Load<SoundEffect>("audio/stunGun");
+            SoundManager.sounds[(int)eeSounds.meowTalk] = Content.Load<SoundEffect>("audio/meowshort");
+            SoundManager.sounds[(int)eeSounds.meowLong] = Content.Load<SoundEffect>("audio/meowlong");
+            SoundManager.sounds[(int)eeSounds.stunGun] = Content.Load<SoundEffect>("audio/stunGun");
 
-            SoundManager.sounds[1] = Content.Load<SoundEffect>("audio/catHit");
+            SoundManager.sounds[(int)eeSounds.playerHit] = Content.Load<SoundEffect>("audio/catHit");
 
-            SoundManager.sounds[21] = Content.Load<SoundEffect>("audio/shop");
+            SoundManager.sounds[(int)eeSounds.shop] = Content.Load<SoundEffect>("audio/shop");
 
-            SoundManager.sounds[25] = Content.Load<SoundEffect>("audio/select");
-            SoundManager.sounds[24] = Content.Load<SoundEffect>("audio/back");
-            SoundManager.sounds[23] = Content.Load<SoundEffect>("audio/equip");
+            SoundManager.sounds[(int)eeSounds.select] = Content.Load<SoundEffect>("audio/select");
+            SoundManager.sounds[(int)eeSounds.back] = Content.Load<SoundEffect>("audio/back");
+            SoundManager.sounds[(int)eeSounds.equip] = Content.Load<SoundEffect>("audio/equip");
 
-            SoundManager.sounds[22] = Content.Load<SoundEffect>("audio/catEat");
+            SoundManager.sounds[(int)eeSounds.eat] = Content.Load<SoundEffect>("audio/catEat");
 
-            SoundManager.sounds[27] = Content.Load<SoundEffect>("audio/acidHit2");
+            SoundManager.sounds[(int)eeSounds.acidHit] = Content.Load<SoundEffect>("audio/acidHit2");
 
-            SoundManager.sounds[28] = Content.Load<SoundEffect>("audio/catPur");
-            SoundManager.sounds[29] = Content.Load<SoundEffect>("audio/zombieG1");
-            SoundManager.sounds[30] = Content.Load<SoundEffect>("audio/zombieG2");
-            SoundManager.sounds[31] = Content.Load<SoundEffect>("audio/zombieG3");
-            SoundManager.sounds[32] = Content.Load<SoundEffect>("audio/catDead");
+            SoundManager.sounds[(int)eeSounds.catPur] = Content.Load<SoundEffect>("audio/catPur");
+            SoundManager.sounds[(int)eeSounds.zombieG1] = Content.Load<SoundEffect>("audio/zombieG1");
+            SoundManager.sounds[(int)eeSounds.zombieG2] = Content.Load<SoundEffect>("audio/zombieG2");
+            SoundManager.sounds[(int)eeSounds.zombieG3] = Content.Load<SoundEffect>("audio/zombieG3");
+            SoundManager.sounds[(int)eeSounds.catDead] = Content.Load<SoundEffect>("audio/catDead");
 
             //load songs
-            SoundManager.songs[0] = Content.Load<Song>("audio/s_startscreen");
-            SoundManager.songs[3] = Content.Load<Song>("audio/s_boss_3");
+            SoundManager.songs[(int)eeSongs.menu] = Content.Load<Song>("audio/s_startscreen");
+            SoundManager.songs[(int)eeSongs.boss] = Content.Load<Song>("audio/s_boss_3");
 
-            SoundManager.songs[1] = Content.Load<Song>("audio/s_level");
-            SoundManager.songs[2] = Content.Load<Song>("audio/s_level2");
+            SoundManager.songs[(int)eeSongs.level1] = Content.Load<Song>("audio/s_level");
+            SoundManager.songs[(int)eeSongs.level2] = Content.Load<Song>("audio/s_level2");
 
             //ConMan
             conMan.textures[1] = Content.Load<Texture2D>("txtBack/txtBack");
@@ -516,7 +516,7 @@ namespace MyCatVsZombies
                 gunManager.UpdateGunLoadLevel();
 
                 SoundManager.playSongNow = true;
-                SoundManager.song2Play = 1;
+                SoundManager.song2Play = (int)eeSongs.level1;
 
                 // The conversation overlay is suppressed only when resuming from an in-level save.
                 if (GameManager.saveFromLevel)
@@ -600,7 +600,7 @@ namespace MyCatVsZombies
                             GameManager.currentGameState = (int)eeGameStates.MainMenu;
                             inputManager.APressed = false;
                             GameManager.isPaused = false;
-                            SoundManager.song2Play = 0;
+                            SoundManager.song2Play = (int)eeSongs.menu;
                             SoundManager.playSongNow = true;
                             MenuManagerStatic.inventoryActive = false;
                             menuManager.currentSelection = 0;
@@ -1766,50 +1766,50 @@ namespace MyCatVsZombies
                     float mod1 = 0.4f * SoundManager.globalSoundMod;
                     float mod2 = 0;
 
-                    if (SoundManager.soundsToPlay[i] == 14)
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.UD)
                     {
                         mod1 = 1 * SoundManager.globalSoundMod;
                         mod2 = -0.5f;
                     }
 
-                    if (SoundManager.soundsToPlay[i] == 1) mod1 = 0.125f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.playerHit) mod1 = 0.125f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 13) mod1 = 0.15f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.upgradedYay) mod1 = 0.15f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 5) mod1 = 0.4f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.gemCollected) mod1 = 0.4f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 6) mod1 = 0.155f * SoundManager.globalSoundMod;
-                    if (SoundManager.soundsToPlay[i] == 8) mod1 = 0.135f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.shot) mod1 = 0.155f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.shot3) mod1 = 0.135f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 17) mod1 = 0.2f * SoundManager.globalSoundMod;
-                    if (SoundManager.soundsToPlay[i] == 15) mod1 = 0.185f * SoundManager.globalSoundMod;
-                    if (SoundManager.soundsToPlay[i] == 21) mod1 = 0.25f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.scattershot) mod1 = 0.2f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.reload) mod1 = 0.185f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.shop) mod1 = 0.25f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 16) mod1 = 0.125f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.swapguns) mod1 = 0.125f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 9) mod1 = 0.09f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.footSteps1) mod1 = 0.09f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 27) mod1 = 0.2f * SoundManager.globalSoundMod;
-                    if (SoundManager.soundsToPlay[i] == 28) mod1 = 0.5f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.acidHit) mod1 = 0.2f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.catPur) mod1 = 0.5f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 29) mod1 = 0.175f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.zombieG1) mod1 = 0.175f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 30) mod1 = 0.175f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.zombieG2) mod1 = 0.175f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 31) mod1 = 0.175f * SoundManager.globalSoundMod;
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.zombieG3) mod1 = 0.175f * SoundManager.globalSoundMod;
 
-                    if (SoundManager.soundsToPlay[i] == 7)
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.shot2)
                     {
                         mod2 = -0.5f;
                         mod1 = 0.535f * SoundManager.globalSoundMod;
                     }
 
-                    if (SoundManager.soundsToPlay[i] == 11)
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.mana2Low)
                     {
                         mod1 = 0.225f * SoundManager.globalSoundMod;
                     }
 
-                    if (SoundManager.soundsToPlay[i] == 12)
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.enemyDied)
                     {
                         mod1 = 0.25f * SoundManager.globalSoundMod;
                     }
@@ -1819,17 +1819,17 @@ namespace MyCatVsZombies
                     // Frame cooldowns: id 2 plays at most once per 60 frames, id 9 once per 25,
                     // and id 11 once per 34. Each counter is reset only when its sound actually
                     // plays.
-                    if (SoundManager.sinceLastHit < 60 && SoundManager.soundsToPlay[i] == 2)
+                    if (SoundManager.sinceLastHit < 60 && SoundManager.soundsToPlay[i] == (int)eeSounds.enemyHit)
                     {
                         canPlayThis = false;
                     }
 
-                    if (SoundManager.sinceLastMove < 25 && SoundManager.soundsToPlay[i] == 9)
+                    if (SoundManager.sinceLastMove < 25 && SoundManager.soundsToPlay[i] == (int)eeSounds.footSteps1)
                     {
                         canPlayThis = false;
                     }
 
-                    if (SoundManager.sinceLastMana2Low < 34 && SoundManager.soundsToPlay[i] == 11)
+                    if (SoundManager.sinceLastMana2Low < 34 && SoundManager.soundsToPlay[i] == (int)eeSounds.mana2Low)
                     {
                         canPlayThis = false;
                     }
@@ -1838,7 +1838,7 @@ namespace MyCatVsZombies
 
                     if (SoundManager.sinceLastSwap > 30) SoundManager.sinceLastSwap = 0;
 
-                    if (SoundManager.soundsToPlay[i] == 1)
+                    if (SoundManager.soundsToPlay[i] == (int)eeSounds.playerHit)
                     {
                         int rand = ran.Next(0, 2);
                         mod2 = 0;
@@ -1858,21 +1858,21 @@ namespace MyCatVsZombies
 
                     if (canPlayThis)
                     {
-                        if (SoundManager.soundsToPlay[i] == 11)
+                        if (SoundManager.soundsToPlay[i] == (int)eeSounds.mana2Low)
                         {
                             SoundManager.sinceLastMana2Low = 0;
                         }
 
-                        if (SoundManager.soundsToPlay[i] == 2)
+                        if (SoundManager.soundsToPlay[i] == (int)eeSounds.enemyHit)
                         {
                             SoundManager.sinceLastHit = 0;
                             int rand = ran.Next(0, 2);
-                            if (rand == 0) SoundManager.soundsToPlay[i] = 2;
-                            if (rand == 1) SoundManager.soundsToPlay[i] = 3;
-                            if (rand == 2) SoundManager.soundsToPlay[i] = 3;
+                            if (rand == 0) SoundManager.soundsToPlay[i] = (int)eeSounds.enemyHit;
+                            if (rand == 1) SoundManager.soundsToPlay[i] = (int)eeSounds.enemyHit2;
+                            if (rand == 2) SoundManager.soundsToPlay[i] = (int)eeSounds.enemyHit2;
                         }
 
-                        if (SoundManager.soundsToPlay[i] == 9)
+                        if (SoundManager.soundsToPlay[i] == (int)eeSounds.footSteps1)
                         {
                             SoundManager.sinceLastMove = 0;
 
@@ -1891,11 +1891,11 @@ namespace MyCatVsZombies
                             }
                         }
 
-                        if (SoundManager.soundsToPlay[i] == 8)
+                        if (SoundManager.soundsToPlay[i] == (int)eeSounds.shot3)
                         {
                             int rand = ran.Next(0, 2);
 
-                            if (rand == 0) SoundManager.soundsToPlay[i] = 8;
+                            if (rand == 0) SoundManager.soundsToPlay[i] = (int)eeSounds.shot3;
                             if (rand == 1 || rand == 2)
                             {
                                 mod2 = -0.15f;
@@ -1913,7 +1913,7 @@ namespace MyCatVsZombies
                         SoundManager.sounds[SoundManager.soundsToPlay[i]].Play(mod1, mod2, 0);
                     }
 
-                    SoundManager.soundsToPlay[i] = 0;
+                    SoundManager.soundsToPlay[i] = (int)eeSounds.none;
                 }
 
                 i++;

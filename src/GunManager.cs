@@ -370,13 +370,13 @@ namespace MyCatVsZombies
                         || gunID == 2 || 
                         gunID == 1  || gunID == 7
                         || gunID == 4 || gunID == 3) 
-                        SoundManager.AddSound(6);
+                        SoundManager.AddSound((int)eeSounds.shot);
 
                     if (gunID == 5 || gunID == 6) 
-                        SoundManager.AddSound(17);
+                        SoundManager.AddSound((int)eeSounds.scattershot);
 
                     if (gunID == 4 || gunID == 3) 
-                        SoundManager.AddSound(7);
+                        SoundManager.AddSound((int)eeSounds.shot2);
 
                     iM.playerOwned[currentAmmoType].quantity -= 1;
                 }

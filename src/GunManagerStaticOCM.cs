@@ -359,18 +359,18 @@ namespace MyCatVsZombies
                         || gunID == 7
                         || gunID == 4
                         || gunID == 3)
-                    SoundManager.AddSound(6);
+                    SoundManager.AddSound((int)eeSounds.shot);
 
                     if (gunID == 5
                         || gunID == 6
                        )
-                        SoundManager.AddSound(17);
+                        SoundManager.AddSound((int)eeSounds.scattershot);
 
                     // Guns 3 and 4 also play sound 6 above, so two sounds are queued for them.
                     if (gunID == 4
                         || gunID == 3
                        )
-                        SoundManager.AddSound(7);
+                        SoundManager.AddSound((int)eeSounds.shot2);
 
                     // One ammo unit per trigger pull, even for a 9-pellet spread shot.
                     iM.playerOwned[currentAmmoType].quantity--;

@@ -496,7 +496,7 @@ namespace MyCatVsZombies
                 ItemManagerStatic.itemAmountJustCollected = _quantity;
                 ItemManagerStatic.SetItemStats(playerOwned[_type]);
                 ItemManagerStatic.playerMoney -= (int)(thisItem.value / player.boostSHOP);
-                SoundManager.AddSound(21);
+                SoundManager.AddSound((int)eeSounds.shop);
 
             }
 
@@ -517,7 +517,7 @@ namespace MyCatVsZombies
             if (playerOwned[_type].quantity >= 0)
             {
                 ItemManagerStatic.playerMoney += (int)((float)(playerOwned[_type].value / 2f)*player.boostSHOP);
-                SoundManager.AddSound(21);
+                SoundManager.AddSound((int)eeSounds.shop);
             }
 
             if (playerOwned[_type].quantity < 0)
@@ -565,7 +565,7 @@ namespace MyCatVsZombies
             {
                 playerOwned[_type].quantity--;
                 player.HPcurrent += 50;
-                SoundManager.AddSound(22);
+                SoundManager.AddSound((int)eeSounds.eat);
 
                 if (player.HPcurrent > player.HPMax)
                 {

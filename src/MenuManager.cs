@@ -79,13 +79,13 @@ namespace MyCatVsZombies
                     // wrapping.
                     currentSelection--;
                     if (currentSelection >= 0)
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                 }
                 if (inputManager.downPressed)
                 {
                     currentSelection++;
                     if (currentSelection < texMainMenu.Length)
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                 }
 
                 // Clamps rather than wraps, so pressing up on New Game leaves it selected and
@@ -240,7 +240,7 @@ namespace MyCatVsZombies
                         // choice.
                         GameManager.timesPlayerCanLevelUp--;
                         inputManager.YPressed = false;
-                        SoundManager.AddSound(28);
+                        SoundManager.AddSound((int)eeSounds.catPur);
                     }
 
                     //Close inventory with B button
@@ -260,12 +260,12 @@ namespace MyCatVsZombies
                         if (inputManager.upPressed)
                         {
                             currentSelection--;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
                         if (inputManager.downPressed)
                         {
                             currentSelection++;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         // Wraps: going up from the top entry selects the last one.
@@ -296,7 +296,7 @@ namespace MyCatVsZombies
                             }
                             // The confirm sound and the selection reset run for any A press, even
                             // when no entry matched.
-                            SoundManager.AddSound(25);
+                            SoundManager.AddSound((int)eeSounds.select);
                             currentSelection = 0;
                             inputManager.APressed = false;
                         }
@@ -315,12 +315,12 @@ namespace MyCatVsZombies
                     if (inputManager.upPressed)
                     {
                         currentSelection--;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
                     if (inputManager.downPressed)
                     {
                         currentSelection++;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
 
                     // Wraps over the number of item kinds the player owns, not the full item
@@ -334,7 +334,7 @@ namespace MyCatVsZombies
                         currentMenu = 0;
                         currentSelection = 0;
                         inputManager.BPressed = false;
-                        SoundManager.AddSound(24);
+                        SoundManager.AddSound((int)eeSounds.back);
                     }
                     //Equip items, gun, armor
                     if (inputManager.XPressed)
@@ -351,12 +351,12 @@ namespace MyCatVsZombies
                             if (gM.gunID == itemType)
                             {
                                 gM.gunIsEquipped = !gM.gunIsEquipped;
-                                SoundManager.AddSound(23);
+                                SoundManager.AddSound((int)eeSounds.equip);
                             }
                             else if (gM.gunID != itemType)
                             {
                                 gM.EquipGun(itemType);
-                                SoundManager.AddSound(23);
+                                SoundManager.AddSound((int)eeSounds.equip);
                             }
                         }
 
@@ -364,7 +364,7 @@ namespace MyCatVsZombies
                         if(itemSubType == 4)
                         {
                             ItemManagerStatic.armorEquipped = !ItemManagerStatic.armorEquipped;
-                            SoundManager.AddSound(23);
+                            SoundManager.AddSound((int)eeSounds.equip);
                         }
 
                         //Heal
@@ -373,14 +373,14 @@ namespace MyCatVsZombies
                             // Consumable ids passed by number; 15 for healing and 16 for an extra
                             // life as used here.
                             iM.UseConsumable(15, player);
-                            SoundManager.AddSound(22);
+                            SoundManager.AddSound((int)eeSounds.eat);
                         }
 
                         //Extra Life
                         if(itemSubType == 3)
                         {
                             iM.UseConsumable(16, player);
-                            SoundManager.AddSound(20);
+                            SoundManager.AddSound((int)eeSounds.meowLong);
                         }
                         inputManager.XPressed = false;
                     }
@@ -396,12 +396,12 @@ namespace MyCatVsZombies
                     if (inputManager.upPressed && pM.totalPerksLearned > 1)
                     {
                         currentSelection--;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
                     if (inputManager.downPressed  && pM.totalPerksLearned > 1)
                     {
                         currentSelection++;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
 
                     MenuLRCycle(pM.totalPerksLearned);
@@ -414,7 +414,7 @@ namespace MyCatVsZombies
                         // Coming back lands the cursor on Learned Perks, its row in texInvMain.
                         currentSelection = 1;
                         inputManager.BPressed = false;
-                        SoundManager.AddSound(24);
+                        SoundManager.AddSound((int)eeSounds.back);
                     }
                 }
                 //End Perk List Menu
@@ -442,7 +442,7 @@ namespace MyCatVsZombies
                     {
                         inputManager.XPressed = false;
                         GameManager.mapShowLegend = !GameManager.mapShowLegend;
-                        SoundManager.AddSound(25);
+                        SoundManager.AddSound((int)eeSounds.select);
                     }
 
                     //Close Map
@@ -453,7 +453,7 @@ namespace MyCatVsZombies
                         currentSelection = 2;
                         inputManager.BPressed = false;
                         GameManager.showMap = false;
-                        SoundManager.AddSound(24);
+                        SoundManager.AddSound((int)eeSounds.back);
                     }
                 }
                 #endregion
@@ -467,12 +467,12 @@ namespace MyCatVsZombies
                     if (inputManager.upPressed)
                     {
                         currentSelection--;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
                     if (inputManager.downPressed)
                     {
                         currentSelection++;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
 
                     MenuLRCycle(texSave.Length);
@@ -485,7 +485,7 @@ namespace MyCatVsZombies
                         {
                             currentMenu = 6;
                             currentSelection = 0;
-                            SoundManager.AddSound(25);
+                            SoundManager.AddSound((int)eeSounds.select);
                         }
 
                         //Load
@@ -493,7 +493,7 @@ namespace MyCatVsZombies
                         {
                             currentMenu = 7;
                             currentSelection = 0;
-                            SoundManager.AddSound(25);
+                            SoundManager.AddSound((int)eeSounds.select);
                         }
 
                         inputManager.APressed = false;
@@ -506,7 +506,7 @@ namespace MyCatVsZombies
                         MenuManagerStatic.inventoryActive = false;
                         currentSelection = 0;
                         inputManager.BPressed = false;
-                        SoundManager.AddSound(24);
+                        SoundManager.AddSound((int)eeSounds.back);
                     }
                 }
 
@@ -516,12 +516,12 @@ namespace MyCatVsZombies
                     if (inputManager.upPressed)
                     {
                         currentSelection--;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
                     if (inputManager.downPressed)
                     {
                         currentSelection++;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
 
                     // Slot count comes from the length of saveStamp, so adding a slot only needs a
@@ -557,7 +557,7 @@ namespace MyCatVsZombies
                             currentSelection = 0;
                             currentSubMenu = 0;
                             GameManager.saveTimeCurrent = 0;
-                            SoundManager.AddSound(25);
+                            SoundManager.AddSound((int)eeSounds.select);
                         }
 
                         //Load Game
@@ -574,7 +574,7 @@ namespace MyCatVsZombies
                             currentSelection = 0;
                             currentSubMenu = 0;
                             GameManager.loadTimeCurrent = 0;
-                            SoundManager.AddSound(25);
+                            SoundManager.AddSound((int)eeSounds.select);
                         }
                         inputManager.APressed = false;
                     }
@@ -585,7 +585,7 @@ namespace MyCatVsZombies
                         currentMenu = 5;
                         currentSelection = 0;
                         inputManager.BPressed = false;
-                        SoundManager.AddSound(24);
+                        SoundManager.AddSound((int)eeSounds.back);
                     }
 
                     //Back to main game (bypass inventory menu)
@@ -595,7 +595,7 @@ namespace MyCatVsZombies
                         MenuManagerStatic.saveMenuActive = false;
                         currentSelection = 0;
                         inputManager.BPressed = false;
-                        SoundManager.AddSound(24);
+                        SoundManager.AddSound((int)eeSounds.back);
                     }
                 }
                 #endregion
@@ -614,12 +614,12 @@ namespace MyCatVsZombies
                         if (inputManager.upPressed)
                         {
                             currentSelection--;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
                         if (inputManager.downPressed)
                         {
                             currentSelection++;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         MenuLRCycle(texShopMenu.Length);
@@ -630,7 +630,7 @@ namespace MyCatVsZombies
                             if (currentSelection == 0)
                             {
                                 MenuManagerStatic.buyNow = true;
-                                SoundManager.AddSound(25);
+                                SoundManager.AddSound((int)eeSounds.select);
                             }
 
                             //Sell
@@ -641,7 +641,7 @@ namespace MyCatVsZombies
                                 // lists are then wrapped to their own length.
                                 currentSelection = 0;
                                 iM.UpdatePlayerInvDisplayArray();
-                                SoundManager.AddSound(25);
+                                SoundManager.AddSound((int)eeSounds.select);
                             }
                             inputManager.APressed = false;
                         }
@@ -655,7 +655,7 @@ namespace MyCatVsZombies
                             MenuManagerStatic.shopMenuActive = false;
                             currentSelection = 0;
                             inputManager.BPressed = false;
-                            SoundManager.AddSound(24);
+                            SoundManager.AddSound((int)eeSounds.back);
                         }
 
                     }
@@ -666,13 +666,13 @@ namespace MyCatVsZombies
                         if (inputManager.upPressed)
                         {
                             currentSelection--;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         if (inputManager.downPressed)
                         {
                             currentSelection++;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         MenuLRCycle(iM.numItemTypesPlr);
@@ -701,13 +701,13 @@ namespace MyCatVsZombies
                         if (inputManager.upPressed)
                         {
                             currentSelection--;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         if (inputManager.downPressed)
                         {
                             currentSelection++;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         MenuLRCycle(iM.shop1.Length);
@@ -736,13 +736,13 @@ namespace MyCatVsZombies
                         if (inputManager.upPressed)
                         {
                             currentSelection--;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         if (inputManager.downPressed)
                         {
                             currentSelection++;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         MenuLRCycle(iM.shop2.Length);
@@ -769,13 +769,13 @@ namespace MyCatVsZombies
                         if (inputManager.upPressed)
                         {
                             currentSelection--;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         if (inputManager.downPressed)
                         {
                             currentSelection++;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         MenuLRCycle(iM.shop3.Length);
@@ -801,13 +801,13 @@ namespace MyCatVsZombies
                         if (inputManager.upPressed)
                         {
                             currentSelection--;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         if (inputManager.downPressed)
                         {
                             currentSelection++;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         MenuLRCycle(iM.shop4.Length);
@@ -833,13 +833,13 @@ namespace MyCatVsZombies
                         if (inputManager.upPressed)
                         {
                             currentSelection--;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         if (inputManager.downPressed)
                         {
                             currentSelection++;
-                            SoundManager.AddSound(14);
+                            SoundManager.AddSound((int)eeSounds.UD);
                         }
 
                         MenuLRCycle(iM.shop5.Length);
@@ -881,12 +881,12 @@ namespace MyCatVsZombies
                     if (inputManager.upPressed)
                     {
                         currentSelection--;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
                     if (inputManager.downPressed)
                     {
                         currentSelection++;
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                     }
 
                     MenuLRCycle(DataStatic.saveStamp.Length);
@@ -908,7 +908,7 @@ namespace MyCatVsZombies
                             currentMenu = 0;
                             currentSelection = 0;
                             currentSubMenu = 0;
-                            SoundManager.AddSound(25);
+                            SoundManager.AddSound((int)eeSounds.select);
                         }
                         inputManager.APressed = false;
                     }
@@ -943,13 +943,13 @@ namespace MyCatVsZombies
                 {
                     currentSelection--;
                     if (pM.perksCanLearnNum > 1)
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                 }
                 if (inputManager.downPressed)
                 {
                     currentSelection++;
                     if (pM.perksCanLearnNum > 1)
-                        SoundManager.AddSound(14);
+                        SoundManager.AddSound((int)eeSounds.UD);
                 }
 
                 // Wraps over the perks that can be learned now.
@@ -971,7 +971,7 @@ namespace MyCatVsZombies
                         GameManager.currentSubState = (int)eeSubStateOpening.OpeningStory;
                         GameManager.txtScroll = 0;
                     }
-                    SoundManager.AddSound(25);
+                    SoundManager.AddSound((int)eeSounds.select);
                     inputManager.APressed = false;
                     PerkManagerStatic.selectPerkNow = false;
                 }
@@ -993,7 +993,7 @@ namespace MyCatVsZombies
                     {
                         inputManager.APressed = false;
                         GameManager.currentGameState = (int)eeGameStates.LoadLevel;
-                        SoundManager.AddSound(25);
+                        SoundManager.AddSound((int)eeSounds.select);
                     }
                 }
             }
@@ -1031,7 +1031,7 @@ namespace MyCatVsZombies
                     // X gives up and returns to the title screen and its music.
                     GameManager.currentGameState = (int)eeGameStates.MainMenu;
                     SoundManager.playSongNow = true;
-                    SoundManager.song2Play = 0; //back to menu
+                    SoundManager.song2Play = (int)eeSongs.menu; //back to menu
                 }
             }
             #endregion
@@ -1050,7 +1050,7 @@ namespace MyCatVsZombies
                     // After the ending, the title screen opens directly on the credits.
                     currentMenu = 12;
                     SoundManager.playSongNow = true;
-                    SoundManager.song2Play = 0; //back to menu
+                    SoundManager.song2Play = (int)eeSongs.menu; //back to menu
                 }
             }
             #endregion

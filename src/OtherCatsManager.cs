@@ -223,8 +223,8 @@ namespace MyCatVsZombies
             // units. Player position is globalOffset minus screenOffset.
             if (lastShot > fireRate && CenterDistance.DistanceV2(o.location, LevelGridStatic.globalOffset - LevelGridStatic.screenOffset) < 2000)
             {
-                SoundManager.AddSound(6);//shot1
-                SoundManager.AddSound(7);//shot2
+                SoundManager.AddSound((int)eeSounds.shot);//shot1
+                SoundManager.AddSound((int)eeSounds.shot2);//shot2
 
                 // The flash shows only for a shot fired.
                 flashC = 0;

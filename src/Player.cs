@@ -111,7 +111,7 @@ namespace MyCatVsZombies
                     useStunC = 0;
                     usingStun = true; 
                     inputManager.LTDown = false;
-                    SoundManager.AddSound(26);
+                    SoundManager.AddSound((int)eeSounds.stunGun);
                 }
                 if (inputManager.XPressed)
                 {
@@ -159,7 +159,7 @@ namespace MyCatVsZombies
                             inputManager.RBPressed = false;
                             // The swap sound plays only when there is more than one gun, since
                             // with a single gun the swap does nothing visible.
-                            if(gunManager.numGunsOwned > 1) SoundManager.AddSound(23);
+                            if(gunManager.numGunsOwned > 1) SoundManager.AddSound((int)eeSounds.equip);
                         }
                         if (inputManager.LBPressed)
                         {
@@ -169,7 +169,7 @@ namespace MyCatVsZombies
                             if (gunManager.id2Check < 0) gunManager.id2Check = gunManager.numGunsOwned - 1;
                             gunManager.EquipGun(gunManager.gunsOwnedItemIndex[gunManager.id2Check]);
                             inputManager.LBPressed = false;
-                            if (gunManager.numGunsOwned > 1) SoundManager.AddSound(23);
+                            if (gunManager.numGunsOwned > 1) SoundManager.AddSound((int)eeSounds.equip);
                         }
                     }
                    
@@ -271,7 +271,7 @@ namespace MyCatVsZombies
                     ItemManagerStatic.showCollectedCurrent = 0;
                     if(stashManger.stashes[stashManger.indexOfCollision].moneyTotal > 0 || stashManger.stashes[stashManger.indexOfCollision].hasItem1)
                     {
-                        SoundManager.AddSound(18);
+                        SoundManager.AddSound((int)eeSounds.stashRaided);
                     }
                     
                     bool gotAmmoStash = false;
@@ -350,7 +350,7 @@ namespace MyCatVsZombies
                         GameManager.timesPlayerCanLevelUp++;
                     }
                     pM.UpdateCanLearnDisplay();
-                    SoundManager.AddSound(28);
+                    SoundManager.AddSound((int)eeSounds.catPur);
                     GameManager.timeFromPerkShow = 0;
                     GameManager.timeSinceLevelUp = 0;
                 }
@@ -373,7 +373,7 @@ namespace MyCatVsZombies
                         PerkManagerStatic.selectPerkNow = true;
                     }
                     pM.UpdateCanLearnDisplay();
-                    SoundManager.AddSound(28);
+                    SoundManager.AddSound((int)eeSounds.catPur);
                     GameManager.timeFromPerkShow = 0;
                 }
                 tryLevelUp = false;
@@ -575,7 +575,7 @@ namespace MyCatVsZombies
             if (HPcurrent <= 0)
             {
                 GameManager.playerJustDied = true;
-                SoundManager.AddSound(32);
+                SoundManager.AddSound((int)eeSounds.catDead);
                 GameManager.timeSincePlayerDied = 0; 
             }
         }
@@ -598,7 +598,7 @@ namespace MyCatVsZombies
                     ConManStatic.currentControl = 0;
                     ConManStatic.startIndex = otherCats.otherCatsArray[otherCats.catYouTalkTo].pageIndex;
                     ConManStatic.wasInitized = false;
-                    SoundManager.AddSound(19);
+                    SoundManager.AddSound((int)eeSounds.meowTalk);
                 }
                 if (otherCats.otherCatsArray[otherCats.catYouTalkTo].isTrader)
                 {
