@@ -238,7 +238,7 @@ namespace MyCatVsZombies
                                     if(QuestManagerStatic.baneSpitterCurrent >= QuestManagerStatic.baneSpitterLimit && QuestManagerStatic.questStateMain == 4)
                                     {
                                         QuestManagerStatic.questStateMain = 5;
-                                        ocm.otherCatsArray[5].pageIndex = 8;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 8;
                                     }
                                 }
 
@@ -316,7 +316,7 @@ namespace MyCatVsZombies
                                     ConManStatic.drawJustkilledLeo = true;
                                     ConManStatic.drawNow = true;
                                     ocm.talkingToCatNow = true;
-                                    ocm.otherCatsArray[1].pageIndex = 16;
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 16;
                                 }
                                 if (ocm.hostleCatID == 1)
                                 {
@@ -324,7 +324,7 @@ namespace MyCatVsZombies
                                     ConManStatic.drawJustkilledBuster = true;
                                     ConManStatic.drawNow = true;
                                     ocm.talkingToCatNow = true;
-                                    ocm.otherCatsArray[5].pageIndex = 14;
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 14;
                                 }
                             }
                             if(!(gunManager.bulletHP[bulletIndex] > 0)) gunManager.bulletAlive[bulletIndex] = false;

@@ -508,7 +508,7 @@ namespace MyCatVsZombies
                                         iM.APressed = false;
                                         ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 13;
                                         questManager.aQuestIsActive = true;
-                                        questManager.activeQuestLocation = ocm.otherCatsArray[5].location;
+                                        questManager.activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Leo].location;
                                         QuestManagerStatic.questStateMain = 3;
                                         ItemManagerStatic.playerMoney += 5000;
                                     }
@@ -684,14 +684,14 @@ namespace MyCatVsZombies
                         }
                         // Leo's dialogue. He is referred to by array slot 5 here and in the draw
                         // code, not by a named constant.
-                        if (ocm.catYouTalkTo == 5)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Leo)
                         {
                             if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
                                 // His branch only starts in quest state 3 from page 0. Pages 1 to
                                 // 2 then each offer one reply that moves to the next page.
                                 if (QuestManagerStatic.questStateMain == 3 &&
-                                    ocm.otherCatsArray[5].pageIndex == 0)
+                                    ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 0)
                                 {
                                     if (iM.APressed)
                                     {
@@ -703,7 +703,7 @@ namespace MyCatVsZombies
                                     }
 
                                 }
-                                if (ocm.otherCatsArray[5].pageIndex == 1)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 1)
                                 {
                                     if (iM.APressed)
                                     {
@@ -715,7 +715,7 @@ namespace MyCatVsZombies
                                     }
 
                                 }
-                                if (ocm.otherCatsArray[5].pageIndex == 2)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 2)
                                 {
                                     if (iM.APressed)
                                     {
@@ -730,15 +730,15 @@ namespace MyCatVsZombies
                                 // Pages 3 and 5 are plain lines that move on with a press. The
                                 // press is cleared so the page 4 and page 6 checks below do not
                                 // fire in the same frame.
-                                if (ocm.otherCatsArray[5].pageIndex == 3)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 3)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 4;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 4;
                                         iM.APressed = false;
                                     }
                                 }
-                                if (ocm.otherCatsArray[5].pageIndex == 4)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 4)
                                 {
                                     if (iM.APressed)
                                     {
@@ -750,24 +750,24 @@ namespace MyCatVsZombies
                                     }
 
                                 }
-                                if (ocm.otherCatsArray[5].pageIndex == 5)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 5)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 6;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 6;
                                         iM.APressed = false;
                                     }
                                 }
                                 // End of Leo's first talk. It sets page 7, adds 10000 money, sets
                                 // questStateMain to 4 and points the marker at baneNextLoc.
-                                if (ocm.otherCatsArray[5].pageIndex == 6)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 6)
                                 {
                                     if (iM.APressed)
                                     {
                                         ocm.talkingToCatNow = false;
                                         ConManStatic.drawNow = false;
                                         iM.APressed = false;
-                                        ocm.otherCatsArray[5].pageIndex = 7;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 7;
                                         ItemManagerStatic.playerMoney += 10000;
                                         QuestManagerStatic.questStateMain = 4;
                                         questManager.activeQuestLocation = QuestManagerStatic.baneNextLoc;
@@ -775,7 +775,7 @@ namespace MyCatVsZombies
 
                                 }
                                 // Page 7 is his resting line, and A only closes the box.
-                                if (ocm.otherCatsArray[5].pageIndex == 7)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 7)
                                 {
                                     if (iM.APressed)
                                     {
@@ -786,16 +786,16 @@ namespace MyCatVsZombies
                                 }
                                 // Page 8 pays another 10000 and moves to page 9. The press is
                                 // cleared, so the page 9 reply opens on the next press.
-                                if (ocm.otherCatsArray[5].pageIndex == 8)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 8)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 9;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 9;
                                         iM.APressed = false;
                                         ItemManagerStatic.playerMoney += 10000;
                                     }
                                 }
-                                if (ocm.otherCatsArray[5].pageIndex == 9)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 9)
                                 {
                                     if (iM.APressed)
                                     {
@@ -809,7 +809,7 @@ namespace MyCatVsZombies
                                 }
                                 // Page 10 offers replies 21 and 22. Page 11 offers replies 23 and
                                 // 24.
-                                if (ocm.otherCatsArray[5].pageIndex == 10)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 10)
                                 {
                                     if (iM.APressed)
                                     {
@@ -822,7 +822,7 @@ namespace MyCatVsZombies
                                     }
 
                                 }
-                                if (ocm.otherCatsArray[5].pageIndex == 11)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 11)
                                 {
                                     if (iM.APressed)
                                     {
@@ -838,11 +838,11 @@ namespace MyCatVsZombies
                                 // Siding with Leo closes the box, sets page 13 and sets
                                 // questStateMain to 7. State 7 is one of the states in which
                                 // Buster talks.
-                                if (ocm.otherCatsArray[5].pageIndex == 12)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 12)
                                 {
                                     if (iM.APressed)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 13;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 13;
                                         ocm.talkingToCatNow = false;
                                         ConManStatic.drawNow = false;
                                         iM.APressed = false;
@@ -850,7 +850,7 @@ namespace MyCatVsZombies
                                     }
 
                                 }
-                                if (ocm.otherCatsArray[5].pageIndex == 13)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 13)
                                 {
                                     if (iM.APressed)
                                     {
@@ -861,7 +861,7 @@ namespace MyCatVsZombies
                                 }
                                 // Page 14 offers reply 26, which leads to page 15. Page 15 ends
                                 // the game through GameManager.showClosing.
-                                if (ocm.otherCatsArray[5].pageIndex == 14)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 14)
                                 {
                                     if (iM.APressed)
                                     {
@@ -873,7 +873,7 @@ namespace MyCatVsZombies
                                     }
 
                                 }
-                                if (ocm.otherCatsArray[5].pageIndex == 15)
+                                if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 15)
                                 {
                                     if (iM.APressed)
                                     {
@@ -887,95 +887,95 @@ namespace MyCatVsZombies
                             #region Handle responses
                             // Reply handlers for Leo. Picking reply 0 moves one page on from pages
                             // 0, 1, 2, 4, 9 and 14. Pages 10 and 11 branch.
-                            if (ocm.otherCatsArray[5].pageIndex == 0
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 0
                              && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 1;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 1;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
-                            if (ocm.otherCatsArray[5].pageIndex == 1
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 1
                              && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 2;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 2;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
-                            if (ocm.otherCatsArray[5].pageIndex == 2
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 2
                              && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 3;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 3;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
-                            if (ocm.otherCatsArray[5].pageIndex == 4
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 4
                              && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 5;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 5;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
-                            if (ocm.otherCatsArray[5].pageIndex == 9
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 9
                              && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 10;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 10;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
-                            if (ocm.otherCatsArray[5].pageIndex == 14
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 14
                              && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 15;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 15;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
                             }
                             // On page 10, reply 0 goes to page 12 and also moves Buster to page
                             // 14, his confrontation lines. Reply 1 asks for more, on page 11.
-                            if (ocm.otherCatsArray[5].pageIndex == 10
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 10
                              && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 12;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 12;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                         ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 14;
                                         questManager.activeQuestLocation = QuestManagerStatic.baneNextLoc;
                                     }
                                     if (currentResponse == 1)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 11;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 11;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                     }
                                 }
@@ -983,14 +983,14 @@ namespace MyCatVsZombies
                             // On page 11, reply 0 matches page 10's reply 0. Reply 1 turns Leo
                             // hostile: his page is parked at 100, he becomes hostleCatID,
                             // questStateMain is set to 6, and the music switches to song 3.
-                            if (ocm.otherCatsArray[5].pageIndex == 11
+                            if (ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 11
                              && ConManStatic.currentControl == (int)eeCMControl.player)
                             {
                                 if (iM.APressed)
                                 {
                                     if (currentResponse == 0)
                                     {
-                                        ocm.otherCatsArray[5].pageIndex = 12;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 12;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
                                         ocm.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex = 14;
                                         questManager.activeQuestLocation = QuestManagerStatic.baneNextLoc;
@@ -1001,8 +1001,8 @@ namespace MyCatVsZombies
                                         ConManStatic.drawNow = false;
                                         iM.APressed = false;
                                         ConManStatic.currentControl = (int)eeCMControl.otherCat;
-                                        ocm.otherCatsArray[5].isHostle = true;
-                                        ocm.otherCatsArray[5].pageIndex = 100;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].isHostle = true;
+                                        ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex = 100;
                                         ocm.hostleCatID = 5;
                                         QuestManagerStatic.questStateMain = 6;
                                         SoundManager.playSongNow = true;
@@ -1171,7 +1171,7 @@ namespace MyCatVsZombies
                                 DrawHelpers.DrawTxtSingle(sb, sf, null, "Buster", Color.Red, drawBase + Vector2.UnitY * -45 + Vector2.UnitX * 10);
                             }
                         }
-                        if (ocm.catYouTalkTo == 5)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Leo)
                         {
                             if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                             {
@@ -1180,14 +1180,14 @@ namespace MyCatVsZombies
                                 sb.Draw(GameManager.catPortraits[2], new Rectangle((int)drawBase.X, 242, 200, 200), Color.White);
                                 sb.Draw(textures[4], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 400, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
                                 sb.Draw(textures[3], new Rectangle((int)(drawBase.X + off.X), (int)(drawBase.Y + off.Y), 400, 200), Color.Lerp(Color.Gray, Color.Transparent, 0.25f));
-                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Leo[ocm.otherCatsArray[5].pageIndex], Color.White, drawBase + txtOff);
+                                DrawHelpers.DrawTxtSingle(sb, sf, null, ConManStatic.con_Leo[ocm.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex], Color.White, drawBase + txtOff);
                                 DrawHelpers.DrawTxtSingle(sb, sf, null, "Leo", Color.Red, drawBase + Vector2.UnitY * -45 + Vector2.UnitX * 10);
                             }
                         }
                         // The Next and Response prompts in cat conversations sit 200 pixels higher
                         // than the monologue prompt. At 617 - 200 that puts the icon at y 417.
                         float yOffBaneFix = -200;
-                        if (ocm.catYouTalkTo == 5)
+                        if (ocm.catYouTalkTo == (int)eeOtherCatNames.Leo)
                             yOffBaneFix = -200;
                         if (ConManStatic.currentControl == (int)eeCMControl.otherCat)
                         {

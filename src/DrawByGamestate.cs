@@ -358,34 +358,34 @@ namespace MyCatVsZombies
                         
                         // Each trader cat, identified by catYouTalkTo (0, 7, 8, 6, 10), has its
                         // own shop array. Any other id draws no buy list.
-                        if(oM.catYouTalkTo == 0) {
+                        if(oM.catYouTalkTo == (int)eeOtherCatNames.Amy) {
                             sb.Draw(textures[6], new Rectangle(145, 290, 235, 200), Color.Gray);
                             DrawHelpers.DrawMenuWhileShopBuy(sb, sf, mM, ItemManagerStatic.names, Color.White, Color.White, new Vector2(560, 300), new Vector2(0, 40), iM.shop1, iM.shop1.Length, iM, player);
                             sb.Draw(texturesInput[0], new Rectangle(880, 340, 40, 40), Color.White);
                             DrawHelpers.DrawTxtSingle(sb, sf, null, "Buy", Color.White, new Vector2(930, 340));
                         }
-                        if (oM.catYouTalkTo == 7)
+                        if (oM.catYouTalkTo == (int)eeOtherCatNames.Oliver)
                         {
                             sb.Draw(textures[6], new Rectangle(145, 290, 235, 200), Color.Gray);
                             DrawHelpers.DrawMenuWhileShopBuy(sb, sf, mM, ItemManagerStatic.names, Color.White, Color.White, new Vector2(560, 300), new Vector2(0, 40), iM.shop2, iM.shop2.Length, iM, player);
                             sb.Draw(texturesInput[0], new Rectangle(880, 340, 40, 40), Color.White);
                             DrawHelpers.DrawTxtSingle(sb, sf, null, "Buy", Color.White, new Vector2(930, 340));
                         }
-                        if (oM.catYouTalkTo == 8)
+                        if (oM.catYouTalkTo == (int)eeOtherCatNames.Pooper)
                         {
                             sb.Draw(textures[6], new Rectangle(145, 290, 235, 200), Color.Gray);
                             DrawHelpers.DrawMenuWhileShopBuy(sb, sf, mM, ItemManagerStatic.names, Color.White, Color.White, new Vector2(560, 300), new Vector2(0, 40), iM.shop3, iM.shop3.Length, iM, player);
                             sb.Draw(texturesInput[0], new Rectangle(880, 340, 40, 40), Color.White);
                             DrawHelpers.DrawTxtSingle(sb, sf, null, "Buy", Color.White, new Vector2(930, 340));
                         }
-                        if (oM.catYouTalkTo == 6)
+                        if (oM.catYouTalkTo == (int)eeOtherCatNames.Nora)
                         {
                             sb.Draw(textures[6], new Rectangle(145, 290, 235, 200), Color.Gray);
                             DrawHelpers.DrawMenuWhileShopBuy(sb, sf, mM, ItemManagerStatic.names, Color.White, Color.White, new Vector2(560, 300), new Vector2(0, 40), iM.shop4, iM.shop4.Length, iM, player);
                             sb.Draw(texturesInput[0], new Rectangle(880, 340, 40, 40), Color.White);
                             DrawHelpers.DrawTxtSingle(sb, sf, null, "Buy", Color.White, new Vector2(930, 340));
                         }
-                        if (oM.catYouTalkTo == 10)
+                        if (oM.catYouTalkTo == (int)eeOtherCatNames.Taffy)
                         {
                             sb.Draw(textures[6], new Rectangle(145, 290, 235, 200), Color.Gray);
                             DrawHelpers.DrawMenuWhileShopBuy(sb, sf, mM, ItemManagerStatic.names, Color.White, Color.White, new Vector2(560, 300), new Vector2(0, 40), iM.shop5, iM.shop5.Length, iM, player);

@@ -1092,11 +1092,11 @@ namespace MyCatVsZombies
 
             // Only cats 1, 2, 4, 5 and 9 have their conversation page saved. DoLoadGame restores
             // the same indices into talkStates.
-            data.talkStateBuster = otherCatsManager.otherCatsArray[1].pageIndex;
-            data.talkStateClover = otherCatsManager.otherCatsArray[2].pageIndex;
-            data.talkStateEmo = otherCatsManager.otherCatsArray[4].pageIndex;
-            data.talkStateLeo = otherCatsManager.otherCatsArray[5].pageIndex;
-            data.talkStateSprinkles = otherCatsManager.otherCatsArray[9].pageIndex;
+            data.talkStateBuster = otherCatsManager.otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex;
+            data.talkStateClover = otherCatsManager.otherCatsArray[(int)eeOtherCatNames.Clover].pageIndex;
+            data.talkStateEmo = otherCatsManager.otherCatsArray[(int)eeOtherCatNames.Emo].pageIndex;
+            data.talkStateLeo = otherCatsManager.otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex;
+            data.talkStateSprinkles = otherCatsManager.otherCatsArray[(int)eeOtherCatNames.Sprinkles].pageIndex;
 
             data.questStateMain = QuestManagerStatic.questStateMain;
 

@@ -696,7 +696,7 @@ namespace MyCatVsZombies
                     }
 
                     //Buy Items - Grim
-                    if(MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == 0)
+                    if(MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == (int)eeOtherCatNames.Amy)
                     {
                         if (inputManager.upPressed)
                         {
@@ -731,7 +731,7 @@ namespace MyCatVsZombies
 
 
                     //Buy Items - Leonid
-                    if (MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == 7)
+                    if (MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == (int)eeOtherCatNames.Oliver)
                     {
                         if (inputManager.upPressed)
                         {
@@ -764,7 +764,7 @@ namespace MyCatVsZombies
 
 
                     //Buy Items - Jinx
-                    if (MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == 8)
+                    if (MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == (int)eeOtherCatNames.Pooper)
                     {
                         if (inputManager.upPressed)
                         {
@@ -796,7 +796,7 @@ namespace MyCatVsZombies
                     }
 
                     //Buy Items - Honeybunny
-                    if (MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == 6)
+                    if (MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == (int)eeOtherCatNames.Nora)
                     {
                         if (inputManager.upPressed)
                         {
@@ -828,7 +828,7 @@ namespace MyCatVsZombies
                     }
 
                     //Buy Items - Hairball
-                    if (MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == 10)
+                    if (MenuManagerStatic.buyNow && OtherCatsStatic.catYouTalkingTo == (int)eeOtherCatNames.Taffy)
                     {
                         if (inputManager.upPressed)
                         {

@@ -292,27 +292,27 @@ namespace MyCatVsZombies
                 // Leo (5) and Buster (1) get reset to alive and friendly, then pageIndex 100 makes
                 // one hostile and 200 removes it. hostleCatID ends up as whichever was checked
                 // last.
-                otherCatsArray[5].isHostle = false;
-                otherCatsArray[1].isHostle = false;
-                otherCatsArray[5].isAlive = true;
-                otherCatsArray[1].isAlive = true;
+                otherCatsArray[(int)eeOtherCatNames.Leo].isHostle = false;
+                otherCatsArray[(int)eeOtherCatNames.Buster].isHostle = false;
+                otherCatsArray[(int)eeOtherCatNames.Leo].isAlive = true;
+                otherCatsArray[(int)eeOtherCatNames.Buster].isAlive = true;
                 //leo
-                if (otherCatsArray[5].pageIndex == 100)
+                if (otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 100)
                 {
-                    otherCatsArray[5].isHostle = true;
+                    otherCatsArray[(int)eeOtherCatNames.Leo].isHostle = true;
                     hostleCatID = 5;
                 }
-                if (otherCatsArray[5].pageIndex == 200)
+                if (otherCatsArray[(int)eeOtherCatNames.Leo].pageIndex == 200)
                 {
-                    otherCatsArray[5].isAlive = false;
+                    otherCatsArray[(int)eeOtherCatNames.Leo].isAlive = false;
                 }
-                if (otherCatsArray[1].pageIndex == 200)
+                if (otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 200)
                 {
-                    otherCatsArray[1].isAlive = false;
+                    otherCatsArray[(int)eeOtherCatNames.Buster].isAlive = false;
                 }
-                if (otherCatsArray[1].pageIndex == 100)
+                if (otherCatsArray[(int)eeOtherCatNames.Buster].pageIndex == 100)
                 {
-                    otherCatsArray[1].isHostle = true;
+                    otherCatsArray[(int)eeOtherCatNames.Buster].isHostle = true;
                     hostleCatID = 1;
                 }
             }
@@ -325,7 +325,7 @@ namespace MyCatVsZombies
                 {
                     // During main quest states 7 and 9, Buster is pinned to the quest location
                     // every frame.
-                    otherCatsArray[1].location = QuestManagerStatic.killBusterLoc;
+                    otherCatsArray[(int)eeOtherCatNames.Buster].location = QuestManagerStatic.killBusterLoc;
                 }
             }
          

@@ -89,7 +89,7 @@ namespace MyCatVsZombies
                 QuestManagerStatic.baneSpitterCurrent = 0;
                 // This assumes otherCatsArray holds at least 10 cats, since index 9 is also used
                 // below.
-                activeQuestLocation = ocm.otherCatsArray[2].location;
+                activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Clover].location;
             }
             // start from a persisted point....
 
@@ -102,7 +102,7 @@ namespace MyCatVsZombies
 
                 if (QuestManagerStatic.questStateMain == 1)
                 {
-                    activeQuestLocation = ocm.otherCatsArray[9].location;
+                    activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Sprinkles].location;
                 }
 
 
@@ -110,7 +110,7 @@ namespace MyCatVsZombies
                 // talk to Buster
                 if (QuestManagerStatic.questStateMain == 2)
                 {
-                    activeQuestLocation = ocm.otherCatsArray[1].location;
+                    activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Buster].location;
                 }
 
 
@@ -120,7 +120,7 @@ namespace MyCatVsZombies
                 // recover part 2.
                 if (QuestManagerStatic.questStateMain == 3 || QuestManagerStatic.questStateMain == 5 || QuestManagerStatic.questStateMain == 6)
                 {
-                    activeQuestLocation = ocm.otherCatsArray[5].location;
+                    activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Leo].location;
                 }
 
                 // nezratu time
@@ -148,7 +148,7 @@ namespace MyCatVsZombies
             // if the players visits leo without saving him
             if (QuestManagerStatic.questStateMain == 5)
             {
-                activeQuestLocation = ocm.otherCatsArray[5].location;
+                activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Leo].location;
             }
 
 
@@ -169,14 +169,14 @@ namespace MyCatVsZombies
             // if leo was saved first from the level
             if (QuestManagerStatic.questStateMain == 8)
             {
-                activeQuestLocation = ocm.otherCatsArray[5].location;
+                activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Leo].location;
             }
 
 
             // if buster was killed first from the level
             if (QuestManagerStatic.questStateMain == 9)
             {
-                activeQuestLocation = ocm.otherCatsArray[1].location;
+                activeQuestLocation = ocm.otherCatsArray[(int)eeOtherCatNames.Buster].location;
             }
 
 
