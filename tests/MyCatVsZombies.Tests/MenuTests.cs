@@ -13,7 +13,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J17_Inventory_EquipsGunAndArmorEatsTunaAndTakesCatnip()
+        public void Inventory_EquipsGunAndArmorEatsTunaAndTakesCatnip()
         {
             Flow.InLevel();
             GameHost.Do(g =>
@@ -48,7 +48,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J18_LevelUp_YOpensThePerkPickerAndTheLearnedListShowsIt()
+        public void LevelUp_YOpensThePerkPickerAndTheLearnedListShowsIt()
         {
             Flow.InLevel();
             GameHost.Do(g => { Player.HPcurrent = 30; Player.STAT_exp = 100; Player.expJustGained = 10; Player.tryLevelUp = true; });
@@ -72,7 +72,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J19_Map_OpensFromTheInventoryPansWithTheStickAndShowsTheLegend()
+        public void Map_OpensFromTheInventoryPansWithTheStickAndShowsTheLegend()
         {
             Flow.InLevel();
             OpenInventory();
@@ -90,7 +90,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J22_Pause_StartPausesBResumesAndXThenAQuits()
+        public void Pause_StartPausesBResumesAndXThenAQuits()
         {
             Flow.InLevel();
             Pad.Press("start");
@@ -107,7 +107,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J23_Death_AOpensTheSlotsAndXGoesToTheMainMenu()
+        public void Death_AOpensTheSlotsAndXGoesToTheMainMenu()
         {
             Flow.InLevel();
             GameHost.Do(g => { Player.HPcurrent = 0; DataStatic.slotUsed[0] = true; });
@@ -124,7 +124,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J24_SaveAndLoad_ABedWritesASlotAndLoadsItBack()
+        public void SaveAndLoad_ABedWritesASlotAndLoadsItBack()
         {
             Flow.InLevel();
             GameHost.Do(g => { ItemManagerStatic.playerMoney = 1234; });

@@ -10,7 +10,7 @@ namespace MyCatVsZombies.Tests
         static float Distance(Zombie z) { return Flow.Read(() => Vector2.Distance(-z.offset, Flow.PlayerWorld())); }
 
         [Fact]
-        public void J09_Move_TheLeftStickWalksUntilAWallStopsThePlayer()
+        public void Move_TheLeftStickWalksUntilAWallStopsThePlayer()
         {
             Flow.InLevel();
             Vector2 start = Flow.PlayerWorld();
@@ -25,7 +25,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J10_Aim_TheRightStickTurnsThePlayerAndAZombieCutsTheLaser()
+        public void Aim_TheRightStickTurnsThePlayerAndAZombieCutsTheLaser()
         {
             Flow.InLevel();
             Flow.ZombieAt(0, Flow.PlayerWorld() + new Vector2(0, -400));
@@ -42,7 +42,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J11_Shoot_TheRightTriggerKillsAZombieForExpAndGatos()
+        public void Shoot_TheRightTriggerKillsAZombieForExpAndGatos()
         {
             Flow.InLevel();
             Pad.Stick("right", 1, 0);
@@ -61,7 +61,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J13_SwitchGuns_RBAndLBCycleTheOwnedGuns()
+        public void SwitchGuns_RBAndLBCycleTheOwnedGuns()
         {
             Flow.InLevel();
             Assert.Equal(5, Guns.gunID);
@@ -76,7 +76,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J14_StunGun_TheLeftTriggerStunsTheZombieInFront()
+        public void StunGun_TheLeftTriggerStunsTheZombieInFront()
         {
             Flow.InLevel();
             Pad.Stick("right", 1, 0);
@@ -91,7 +91,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J15_Heal_XEatsATunaCan()
+        public void Heal_XEatsATunaCan()
         {
             Flow.InLevel();
             GameHost.Do(g => { Player.HPcurrent = 40; });
@@ -102,7 +102,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J16_Zombies_ChaseBiteAndSpit()
+        public void Zombies_ChaseBiteAndSpit()
         {
             Flow.InLevel();
             Zombie z = Flow.ZombieAt(0, Flow.PlayerWorld() + new Vector2(500, 0));

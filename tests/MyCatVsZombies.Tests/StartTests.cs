@@ -18,7 +18,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J01_Title_StartOnThePadOpensTheMainMenuWithStorage()
+        public void Title_StartOnThePadOpensTheMainMenuWithStorage()
         {
             GameHost.Reset();
             Pad.Press("start");
@@ -30,7 +30,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J03_NewGame_BackstoryThenPrologueThenLevelWithTheStartingKit()
+        public void NewGame_BackstoryThenPrologueThenLevelWithTheStartingKit()
         {
             Flow.MainMenu();
             Pad.Press("a");
@@ -69,7 +69,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J04_OpeningMonologue_APagesThroughItAndClosesIt()
+        public void OpeningMonologue_APagesThroughItAndClosesIt()
         {
             Flow.NewGame();
             Assert.True(ConManStatic.drawOpening);

@@ -11,7 +11,7 @@ namespace MyCatVsZombies.Tests
     public class TitleTests : GameTests
     {
         [Fact]
-        public void J02_MainMenu_DpadMovesTheSelectionAndStopsAtTheEnds()
+        public void MainMenu_DpadMovesTheSelectionAndStopsAtTheEnds()
         {
             Flow.MainMenu();
 
@@ -22,7 +22,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J05_Continue_LoadsTheChosenSlotFromTheTitle()
+        public void Continue_LoadsTheChosenSlotFromTheTitle()
         {
             Flow.InLevel();
             GameHost.Do(g => { ItemManagerStatic.playerMoney = 777; });
@@ -47,7 +47,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J06_HowToPlay_OpensAndBClosesIt()
+        public void HowToPlay_OpensAndBClosesIt()
         {
             Flow.MainMenu();
             Pad.Press("down", 2);
@@ -59,7 +59,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J07_Credits_OpenFromTheMenuAndGotACatOnlyOutsideTrial()
+        public void Credits_OpenFromTheMenuAndGotACatOnlyOutsideTrial()
         {
             Flow.MainMenu();
             Pad.Press("down", 3);
@@ -76,7 +76,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J08_Exit_EndsTheProgram()
+        public void Exit_EndsTheProgram()
         {
             string here = AppContext.BaseDirectory;
             ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(here, "MyCatVsZombies.dll"));
@@ -102,7 +102,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J29_StorageError_ShowsTheNoticeAndATurnsBackToTheMenu()
+        public void StorageError_ShowsTheNoticeAndATurnsBackToTheMenu()
         {
             string blocked = Path.Combine(GameHost.DataFolder, "not-a-folder");
             File.WriteAllText(blocked, "");
@@ -125,7 +125,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J30_MusicAndSound_TheLevelSongPlaysAndQueuedSoundsAreSpent()
+        public void MusicAndSound_TheLevelSongPlaysAndQueuedSoundsAreSpent()
         {
             Flow.NewGame();
             Assert.Same(SoundManager.songs[1], Flow.Read(() => MediaPlayer.Queue.ActiveSong));

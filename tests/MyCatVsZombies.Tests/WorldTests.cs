@@ -17,7 +17,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J20_OtherCats_HostileCatsShootAndFriendsOfferATalk()
+        public void OtherCats_HostileCatsShootAndFriendsOfferATalk()
         {
             Flow.InLevel();
             OtherCats buster = Cats.otherCatsArray[(int)eeOtherCatNames.Buster];
@@ -38,7 +38,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J21_Shop_BuysAPackAndSellsItBack()
+        public void Shop_BuysAPackAndSellsItBack()
         {
             Flow.InLevel();
             Flow.NextToCat((int)eeOtherCatNames.Amy);
@@ -69,7 +69,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J25_MainQuest_CloverSprinklesBusterAndLeoMoveItOn()
+        public void MainQuest_CloverSprinklesBusterAndLeoMoveItOn()
         {
             Flow.InLevel();
             TalkUntil(eeOtherCatNames.Clover, () => QuestManagerStatic.questStateMain == 1);
@@ -83,7 +83,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J26_Stash_AOpensItForGatosAndTuna()
+        public void Stash_AOpensItForGatosAndTuna()
         {
             Flow.InLevel();
             Flow.PlayerAt(16200, 71850);
@@ -100,7 +100,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J27_Ending_BustersLastLineEndsTheGameAndXShowsTheCredits()
+        public void Ending_BustersLastLineEndsTheGameAndXShowsTheCredits()
         {
             Flow.InLevel();
             GameHost.Do(g =>
@@ -117,7 +117,7 @@ namespace MyCatVsZombies.Tests
         }
 
         [Fact]
-        public void J28_TrialWall_StopsTheUnpaidPlayerAndYOpensTheMarketplace()
+        public void TrialWall_StopsTheUnpaidPlayerAndYOpensTheMarketplace()
         {
             Flow.InLevel();
             Flow.PlayerAt(26000, 70500);
