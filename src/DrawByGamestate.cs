@@ -729,7 +729,7 @@ namespace MyCatVsZombies
                 if (!GameManager.isPaused && !MenuManagerStatic.inventoryActive && !ConManStatic.drawNow)
                 {
                     DrawHelpers.DrawTxtSingle(sb, GameManager.spriteFontSmall, null, "HP LOW!!!", hpCol, new Vector2(590, 400));
-                    if (iM.playerOwned[15].quantity > 0)
+                    if (iM.playerOwned[(int)eeItemType.TunaCan].quantity > 0)
                     {
                         DrawHelpers.DrawTxtSingle(sb, GameManager.spriteFontSmall, null, "  TO HEAL", hpCol, new Vector2(590, 400 + 20));
                         sb.Draw(texturesInput[2], new Rectangle(590, 400 + 25, 20, 20), Color.White);
@@ -777,7 +777,7 @@ namespace MyCatVsZombies
             }
             sb.Draw(iM.itemBack, new Vector2(297, 80), Color.Lerp(Color.Gray, Color.Transparent, 0.75f));
             sb.Draw(iM.itemTex[15], new Vector2(297, 80), Color.Gray);
-            DrawHelpers.DrawTxtSingle(sb, GameManager.spriteFontSmall, null, "x" + iM.playerOwned[15].quantity, Color.Gray, new Vector2(297 + (50 - 10), 90));
+            DrawHelpers.DrawTxtSingle(sb, GameManager.spriteFontSmall, null, "x" + iM.playerOwned[(int)eeItemType.TunaCan].quantity, Color.Gray, new Vector2(297 + (50 - 10), 90));
             sb.Draw(texturesInput[2], new Rectangle(302, 40+65, 20, 20), Color.White);
             DrawHelpers.DrawTxtSingle(sb, GameManager.spriteFontSmall, null, "$" + ItemManagerStatic.playerMoney, Color.Gray, new Vector2(297 + (200 - 10), 90));
             // Quest progress text appears only for main quest states 4 and 5.

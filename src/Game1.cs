@@ -1071,24 +1071,24 @@ namespace MyCatVsZombies
 
             // Item quantities are stored by inventory index. DoLoadGame reads them back into
             // DataStatic.playerOwned under the same indices, for example index 9 for body armor.
-            data.itemAssRif = itemManager.playerOwned[8].quantity;
-            data.itemBlackM = itemManager.playerOwned[4].quantity;
-            data.itemBuck = itemManager.playerOwned[11].quantity;
-            data.itemComShot = itemManager.playerOwned[6].quantity;
-            data.itemComPis = itemManager.playerOwned[0].quantity;
-            data.itemFour4 = itemManager.playerOwned[13].quantity;
-            data.itemHunRif = itemManager.playerOwned[7].quantity;
-            data.itemMac = itemManager.playerOwned[2].quantity;
-            data.itemNineNine = itemManager.playerOwned[10].quantity;
-            data.itemShot = itemManager.playerOwned[5].quantity;
-            data.itemSpecOp = itemManager.playerOwned[1].quantity;
-            data.itemSupMag = itemManager.playerOwned[3].quantity;
-            data.itemThree57 = itemManager.playerOwned[12].quantity;
-            data.itemTuna = itemManager.playerOwned[15].quantity;
-            data.itemTwo23 = itemManager.playerOwned[14].quantity;
-            data.itemCatNip = itemManager.playerOwned[16].quantity;
+            data.itemAssRif = itemManager.playerOwned[(int)eeItemType.AssaultRifle].quantity;
+            data.itemBlackM = itemManager.playerOwned[(int)eeItemType.BlackMamba].quantity;
+            data.itemBuck = itemManager.playerOwned[(int)eeItemType.Buckshot].quantity;
+            data.itemComShot = itemManager.playerOwned[(int)eeItemType.CombatShotgun].quantity;
+            data.itemComPis = itemManager.playerOwned[(int)eeItemType.CompactPistol].quantity;
+            data.itemFour4 = itemManager.playerOwned[(int)eeItemType.FourFourMag].quantity;
+            data.itemHunRif = itemManager.playerOwned[(int)eeItemType.HuntingRifle].quantity;
+            data.itemMac = itemManager.playerOwned[(int)eeItemType.MacDaddy].quantity;
+            data.itemNineNine = itemManager.playerOwned[(int)eeItemType.NinemmAmmo].quantity;
+            data.itemShot = itemManager.playerOwned[(int)eeItemType.Shotgun].quantity;
+            data.itemSpecOp = itemManager.playerOwned[(int)eeItemType.SpecOpsPistol].quantity;
+            data.itemSupMag = itemManager.playerOwned[(int)eeItemType.SuperMag].quantity;
+            data.itemThree57 = itemManager.playerOwned[(int)eeItemType.ThreeFiveSeven].quantity;
+            data.itemTuna = itemManager.playerOwned[(int)eeItemType.TunaCan].quantity;
+            data.itemTwo23 = itemManager.playerOwned[(int)eeItemType.TwoTwoThree].quantity;
+            data.itemCatNip = itemManager.playerOwned[(int)eeItemType.CatNip].quantity;
 
-            data.itemBodyArmor = itemManager.playerOwned[9].quantity;
+            data.itemBodyArmor = itemManager.playerOwned[(int)eeItemType.BodyArmor].quantity;
 
             // Only cats 1, 2, 4, 5 and 9 have their conversation page saved. DoLoadGame restores
             // the same indices into talkStates.
@@ -1361,23 +1361,23 @@ namespace MyCatVsZombies
             //gatos
             ItemManagerStatic.playerMoney = data.gatos;
 
-            DataStatic.playerOwned[8] = data.itemAssRif;
-            DataStatic.playerOwned[4] = data.itemBlackM;
-            DataStatic.playerOwned[11] = data.itemBuck;
-            DataStatic.playerOwned[6] = data.itemComShot;
-            DataStatic.playerOwned[0] = data.itemComPis;
-            DataStatic.playerOwned[13] = data.itemFour4;
-            DataStatic.playerOwned[7] = data.itemHunRif;
-            DataStatic.playerOwned[2] = data.itemMac;
-            DataStatic.playerOwned[10] = data.itemNineNine;
-            DataStatic.playerOwned[5] = data.itemShot;
-            DataStatic.playerOwned[1] = data.itemSpecOp;
-            DataStatic.playerOwned[3] = data.itemSupMag;
-            DataStatic.playerOwned[12] = data.itemThree57;
-            DataStatic.playerOwned[15] = data.itemTuna;
-            DataStatic.playerOwned[14] = data.itemTwo23;
-            DataStatic.playerOwned[16] = data.itemCatNip;
-            DataStatic.playerOwned[9] = data.itemBodyArmor;
+            DataStatic.playerOwned[(int)eeItemType.AssaultRifle] = data.itemAssRif;
+            DataStatic.playerOwned[(int)eeItemType.BlackMamba] = data.itemBlackM;
+            DataStatic.playerOwned[(int)eeItemType.Buckshot] = data.itemBuck;
+            DataStatic.playerOwned[(int)eeItemType.CombatShotgun] = data.itemComShot;
+            DataStatic.playerOwned[(int)eeItemType.CompactPistol] = data.itemComPis;
+            DataStatic.playerOwned[(int)eeItemType.FourFourMag] = data.itemFour4;
+            DataStatic.playerOwned[(int)eeItemType.HuntingRifle] = data.itemHunRif;
+            DataStatic.playerOwned[(int)eeItemType.MacDaddy] = data.itemMac;
+            DataStatic.playerOwned[(int)eeItemType.NinemmAmmo] = data.itemNineNine;
+            DataStatic.playerOwned[(int)eeItemType.Shotgun] = data.itemShot;
+            DataStatic.playerOwned[(int)eeItemType.SpecOpsPistol] = data.itemSpecOp;
+            DataStatic.playerOwned[(int)eeItemType.SuperMag] = data.itemSupMag;
+            DataStatic.playerOwned[(int)eeItemType.ThreeFiveSeven] = data.itemThree57;
+            DataStatic.playerOwned[(int)eeItemType.TunaCan] = data.itemTuna;
+            DataStatic.playerOwned[(int)eeItemType.TwoTwoThree] = data.itemTwo23;
+            DataStatic.playerOwned[(int)eeItemType.CatNip] = data.itemCatNip;
+            DataStatic.playerOwned[(int)eeItemType.BodyArmor] = data.itemBodyArmor;
 
             DataStatic.armorEquipped = data.armorEquipped;
 

@@ -415,11 +415,11 @@ namespace MyCatVsZombies
             if (!GameManager.saveFromLevel)
             {
                 // Starting kit for a new game.
-                PlayerGotItem(5, 1);
-                PlayerGotItem(0, 1);
-                PlayerGotItem(11, 50);
-                PlayerGotItem(10, 80);
-                PlayerGotItem(15, 2);
+                PlayerGotItem((int)eeItemType.Shotgun, 1);
+                PlayerGotItem((int)eeItemType.CompactPistol, 1);
+                PlayerGotItem((int)eeItemType.Buckshot, 50);
+                PlayerGotItem((int)eeItemType.NinemmAmmo, 80);
+                PlayerGotItem((int)eeItemType.TunaCan, 2);
 
                 ItemManagerStatic.playerMoney = 500;
                 ItemManagerStatic.armorEquipped = false;

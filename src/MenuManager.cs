@@ -372,14 +372,14 @@ namespace MyCatVsZombies
                         {
                             // Consumable ids passed by number; 15 for healing and 16 for an extra
                             // life as used here.
-                            iM.UseConsumable(15, player);
+                            iM.UseConsumable((int)eeItemType.TunaCan, player);
                             SoundManager.AddSound((int)eeSounds.eat);
                         }
 
                         //Extra Life
                         if(itemSubType == 3)
                         {
-                            iM.UseConsumable(16, player);
+                            iM.UseConsumable((int)eeItemType.CatNip, player);
                             SoundManager.AddSound((int)eeSounds.meowLong);
                         }
                         inputManager.XPressed = false;

@@ -117,7 +117,7 @@ namespace MyCatVsZombies
                 {
                     // Consumable 15 is used on X, and the flag is consumed so one press is one
                     // use.
-                    itemManger.UseConsumable(15, this);
+                    itemManger.UseConsumable((int)eeItemType.TunaCan, this);
                     inputManager.XPressed = false;
                 }
                 // Death is checked before this frame's collisions. Damage taken below is therefore
@@ -279,7 +279,7 @@ namespace MyCatVsZombies
                     
                     // Ammo or stash items are only given once the player holds at least 3 of
                     // consumable 15. Below that, the refill further down takes priority.
-                    if (itemManger.playerOwned[15].quantity >= 3) 
+                    if (itemManger.playerOwned[(int)eeItemType.TunaCan].quantity >= 3) 
                     {
                         ammoItemC = new Item();
                         ammoItemC.type = gunManager.currentAmmoType;
@@ -308,7 +308,7 @@ namespace MyCatVsZombies
                         }
                     }
                    
-                    if (itemManger.playerOwned[15].quantity < 3 && !gotAmmoStash)
+                    if (itemManger.playerOwned[(int)eeItemType.TunaCan].quantity < 3 && !gotAmmoStash)
                     {
                         itemManger.PlayerGotItem((int)eeItemType.TunaCan, 3);
                         ItemManagerStatic.showItemCollected = true;
